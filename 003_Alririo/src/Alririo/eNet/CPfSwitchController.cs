@@ -1,0 +1,97 @@
+using System;
+using System.Net.NetworkInformation;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace Alririo.eNet
+{
+    public partial class CPfSwitchController : IDisposable
+    {
+        public Thread m_tSwitchCtrlProc;
+        /// <summary>
+        /// Static but reassigned by every constructor. Each constructor opens the named OS mutex
+        /// "PfSwitchCtrl", so instances and other processes in the session synchronise on one
+        /// mutex.
+        /// </summary>
+        protected static Mutex _CtrlMutex;
+        protected CTrayAppModelObj m_pHost;
+        protected int m_nMsg;
+
+        static CPfSwitchController()
+        {
+        }
+
+        public CPfSwitchController(CTrayAppModelObj pHost)
+        {
+            this.m_tSwitchCtrlProc = null;
+            this.m_pHost = pHost;
+            _CtrlMutex = new Mutex(false, "PfSwitchCtrl");
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                // Only the most recently started switch thread is tracked, so only that one is
+                // aborted. Abort raises ThreadAbortException inside it.
+                Thread mTSwitchCtrlProc = this.m_tSwitchCtrlProc;
+                if ((mTSwitchCtrlProc != null) && mTSwitchCtrlProc.IsAlive)
+                {
+                    this.m_tSwitchCtrlProc.Abort();
+                }
+                // Closes the static handle, which may have been opened by a later instance's
+                // constructor.
+                _CtrlMutex.Close();
+            }
+        }
+
+        /// <summary>
+        /// Each call starts a fresh thread and overwrites m_tSwitchCtrlProc. Earlier threads keep
+        /// running untracked.
+        /// </summary>
+        public void PfSwitchCtrl(int nMsg)
+        {
+            PROFILE_SWITCH_CTRL_PARAM proFILE_SWITCH_CTRL_PARAM = new PROFILE_SWITCH_CTRL_PARAM();
+            proFILE_SWITCH_CTRL_PARAM.pInstance = this;
+            proFILE_SWITCH_CTRL_PARAM.nMsg = nMsg;
+            ParameterizedThreadStart start = new ParameterizedThreadStart(Alririo.eNet.CPfSwitchController._SwitchCtrl);
+            this.m_tSwitchCtrlProc = new Thread(start);
+            this.m_tSwitchCtrlProc.Start(proFILE_SWITCH_CTRL_PARAM);
+        }
+    }
+}
+
+public unsafe class TRAYMODEL_PF_SWITCH_PARAM
+{
+    public Alririo.eNet.CTrayAppModelObj pInstance;
+    public ALRIRIO_ENM_PROFILE* pPf2Switch;
+    public uint policy;
+    public uint nSrc;
+}
+
+public unsafe class TRAYMODEL_AUTO_PF_SWITCH_PARAM
+{
+    public Alririo.eNet.CTrayAppModelObj pInstance;
+    public int bCreateTempConnection;
+}
+
+/// <summary>
+/// The raw pointers are read by the worker thread, so their memory must stay valid until that
+/// thread uses them.
+/// </summary>
+public unsafe class TRAYMODEL_WLAN_ASSOC_PARAM
+{
+    public Alririo.eNet.CTrayAppModelObj pInstance;
+    public byte* mac;
+    public char* szSSID;
+    public int bSecurity;
+    public uint dwBand;
+    public bool bDiagnose;
+}

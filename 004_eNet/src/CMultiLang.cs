@@ -1,0 +1,68 @@
+using System;
+using System.Data;
+using System.Xml.XPath;
+
+namespace eNet
+{
+    public class CMultiLang : IDisposable
+    {
+        public string getInstallPath()
+        {
+            string szKeyPath = string.Empty;
+
+            // OpenSubKey returns null when the key is absent, so the caller gets an empty string
+            // instead of an exception.
+            Microsoft.Win32.RegistryKey regPath = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("software\\Alririo\\Empowering Technology 2.5\\Framework\\Plugins\\eNet");
+            if (regPath != null)
+            {
+                // GetValue returns null when the value name is missing; a value of any other
+                // stored type is turned into text with ToString.
+                object installPath = regPath.GetValue("InstallPath");
+                if (installPath != null)
+                {
+                    szKeyPath = installPath.ToString();
+                }
+            }
+
+            return szKeyPath;
+        }
+
+        #region IDisposable
+        private string szMultiLanguageFilePath;
+
+        private XPathDocument mxPathDoc = null;
+        private XPathNavigator mxPathNavigator = null;
+        private void clearXPathVariables()
+        {
+            mxPathDoc = null;
+        }
+
+        /// <summary>
+        /// Dispose Dll
+        /// </summary>
+        /// <param name="blnIsDispose">Is dispose in this class?</param>
+        protected virtual void Dispose(bool blnIsDispose)
+        {
+            // Only the explicit Dispose call drops the document reference; a call with false
+            // changes nothing.
+            if (blnIsDispose)
+            {
+                mxPathDoc = null;
+            }
+        }
+
+        #region Public Dispse Method
+        /// <summary>
+        /// 手动调用 Dispose 方法
+        /// </summary>
+        public void Dispose()
+        {
+            // 不允许终结器运行
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+        #endregion
+
+        #endregion
+    }
+}
