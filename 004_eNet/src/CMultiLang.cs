@@ -1,11 +1,36 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Xml.XPath;
 
 namespace eNet
 {
     public class CMultiLang : IDisposable
     {
+        /// <summary>
+        /// Loads the language file eNetLanguage.xml from the install folder.
+        /// </summary>
+        public CMultiLang()
+        {
+            szMultiLanguageFilePath = Path.Combine(getInstallPath(), "eNetLanguage.xml");
+            mxPathDoc = new XPathDocument(szMultiLanguageFilePath);
+            mxPathNavigator = mxPathDoc.CreateNavigator();
+        }
+
+        /// <summary>
+        /// Returns the text stored under the element named tag, or an empty string when the
+        /// language file has no such element.
+        /// </summary>
+        public string getText(string tag)
+        {
+            XPathNavigator navText = mxPathNavigator.SelectSingleNode("//" + tag);
+            if (navText != null)
+            {
+                return navText.Value;
+            }
+            return string.Empty;
+        }
+
         public string getInstallPath()
         {
             string szKeyPath = string.Empty;
