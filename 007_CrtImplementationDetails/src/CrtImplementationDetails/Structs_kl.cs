@@ -59,9 +59,11 @@ internal struct _ALRIRIO_ENM_WLAN_AP_SETTINGS
 [Microsoft.VisualC.MiscellaneousBits(65)]
 [System.Runtime.CompilerServices.NativeCppClass]
 [System.Runtime.CompilerServices.UnsafeValueType]
-internal struct _ALRIRIO_SCAN_LIST
+public unsafe struct _ALRIRIO_SCAN_LIST
 {
-	private int m_reserved;
+	public uint dwNumberOfItems;
+	public uint dwIndex;
+	public _ENET_SCAN_ENTRY* pScanEntry;
 }
 [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 8)]
 [Microsoft.VisualC.DebugInfoInPDB]
@@ -218,9 +220,15 @@ internal struct _ENET_PROFILE_INFO_LIST
 [Microsoft.VisualC.DebugInfoInPDB]
 [Microsoft.VisualC.MiscellaneousBits(65)]
 [System.Runtime.CompilerServices.UnsafeValueType]
-internal struct _ENET_SCAN_ENTRY
+public unsafe struct _ENET_SCAN_ENTRY
 {
-	private int m_reserved;
+	public fixed char szSSID[33];
+	public fixed byte mac[6];
+	public uint uSignalQuality;
+	public int lRssi;
+	public int bSecurity;
+	public uint dwBand;
+	public int bConnected;
 }
 [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 16)]
 [Microsoft.VisualC.DebugInfoInPDB]

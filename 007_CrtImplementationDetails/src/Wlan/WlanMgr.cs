@@ -33,6 +33,135 @@ namespace Wlan
 		{
 		}
 		/// <summary>
+		/// Opens the Native Wifi client session and reads the interface list, whose first interface
+		/// becomes the current one. Uninit releases both.
+		/// </summary>
+		public unsafe _WLAN_RET Init()
+		{
+			uint negotiatedVersion = 0u;
+			void* clientHandle = null;
+			_WLAN_INTERFACE_INFO_LIST* interfaceList = null;
+			// Client version 2 is the Native Wifi API of Windows Vista and later.
+			if (Module1.WlanOpenHandle(2u, (void*)0, &negotiatedVersion, &clientHandle) != 0u)
+			{
+				return _WLAN_RET.WLAN_RET__ERROR;
+			}
+			this.m_hClientHandle = clientHandle;
+			if (Module1.WlanEnumInterfaces(clientHandle, (void*)0, &interfaceList) != 0u)
+			{
+				return _WLAN_RET.WLAN_RET__ERROR;
+			}
+			this.m_pInterfaceList = interfaceList;
+			this.m_iCurrentInterfaceIndex = 0;
+			return _WLAN_RET.WLAN_RET__SUCCESS;
+		}
+
+		/// <summary>
+		/// GUID of the current interface, or null when no session is open or the list has no such
+		/// interface.
+		/// </summary>
+		private unsafe _GUID* GetCurrentInterfaceGuid()
+		{
+			_WLAN_INTERFACE_INFO_LIST* interfaceList = this.m_pInterfaceList;
+			if (this.m_hClientHandle == (void*)null || interfaceList == null || this.m_iCurrentInterfaceIndex >= *(int*)interfaceList)
+			{
+				return null;
+			}
+			// The WLAN_INTERFACE_INFO entries follow the 8-byte header; each starts with the
+			// interface GUID.
+			return (_GUID*)((byte*)interfaceList + 8 + this.m_iCurrentInterfaceIndex * sizeof(_WLAN_INTERFACE_INFO));
+		}
+
+		/// <summary>
+		/// Lists the networks in range of the current interface. *dwpScanList receives one block, the
+		/// _ALRIRIO_SCAN_LIST header followed by its entries, to be released with eNMFreeScanList.
+		/// </summary>
+		public unsafe _WLAN_RET eNMGetScanList(void** dwpScanList)
+		{
+			_WLAN_AVAILABLE_NETWORK_LIST* networkList = null;
+			_GUID* interfaceGuid = this.GetCurrentInterfaceGuid();
+			if (interfaceGuid == null)
+			{
+				return _WLAN_RET.WLAN_RET__ERROR;
+			}
+			if (Module1.WlanGetAvailableNetworkList(this.m_hClientHandle, interfaceGuid, 0u, (void*)0, &networkList) != 0u)
+			{
+				return _WLAN_RET.WLAN_RET__ERROR;
+			}
+			uint count = *(uint*)networkList;
+			int size = sizeof(_ALRIRIO_SCAN_LIST) + (int)count * sizeof(_ENET_SCAN_ENTRY);
+			byte* block = (byte*)System.Runtime.InteropServices.Marshal.AllocHGlobal(size);
+			for (int i = 0; i < size; i++)
+			{
+				block[i] = 0;
+			}
+			_ALRIRIO_SCAN_LIST* scanList = (_ALRIRIO_SCAN_LIST*)block;
+			scanList->dwNumberOfItems = count;
+			scanList->dwIndex = *(uint*)((byte*)networkList + 4);
+			scanList->pScanEntry = (_ENET_SCAN_ENTRY*)(block + sizeof(_ALRIRIO_SCAN_LIST));
+			for (uint i = 0u; i < count; i++)
+			{
+				// WLAN_AVAILABLE_NETWORK entries of 628 bytes follow the 8-byte header: DOT11_SSID
+				// (length, then the SSID bytes) at 512, signal quality at 604, security enabled at
+				// 608, flags at 620.
+				byte* network = (byte*)networkList + 8 + i * 628u;
+				_ENET_SCAN_ENTRY* entry = &scanList->pScanEntry[i];
+				string ssid = System.Text.Encoding.UTF8.GetString(network + 516, *(int*)(network + 512));
+				for (int c = 0; c < ssid.Length; c++)
+				{
+					entry->szSSID[c] = ssid[c];
+				}
+				entry->uSignalQuality = *(uint*)(network + 604);
+				// Windows maps quality 0 to -100 dBm and 100 to -50 dBm, linearly.
+				entry->lRssi = (int)(entry->uSignalQuality / 2u) - 100;
+				entry->bSecurity = *(int*)(network + 608);
+				// WLAN_AVAILABLE_NETWORK_CONNECTED = 1
+				entry->bConnected = *(int*)(network + 620) & 1;
+			}
+			Module1.WlanFreeMemory((void*)networkList);
+			*dwpScanList = block;
+			return _WLAN_RET.WLAN_RET__SUCCESS;
+		}
+
+		/// <summary>
+		/// Connects the current interface with the stored profile of that name.
+		/// </summary>
+		public unsafe _WLAN_RET Connect(string profile)
+		{
+			_WLAN_CONNECTION_PARAMETERS parameters;
+			byte* p = (byte*)&parameters;
+			_GUID* interfaceGuid = this.GetCurrentInterfaceGuid();
+			if (interfaceGuid == null)
+			{
+				return _WLAN_RET.WLAN_RET__ERROR;
+			}
+			for (int i = 0; i < sizeof(_WLAN_CONNECTION_PARAMETERS); i++)
+			{
+				p[i] = 0;
+			}
+			fixed (char* profileName = profile)
+			{
+				// WLAN_CONNECTION_PARAMETERS: wlanConnectionMode at 0 (wlan_connection_mode_profile =
+				// 0), strProfile at 8, dot11BssType at 32 (dot11_BSS_type_infrastructure = 1).
+				*(int*)p = 0;
+				*(char**)(p + 8) = profileName;
+				*(int*)(p + 32) = 1;
+				if (Module1.WlanConnect(this.m_hClientHandle, interfaceGuid, &parameters, (void*)0) != 0u)
+				{
+					return _WLAN_RET.WLAN_RET__ERROR;
+				}
+			}
+			return _WLAN_RET.WLAN_RET__SUCCESS;
+		}
+
+		/// <summary>
+		/// Opens Windows' view of the available wireless networks, the way Windows itself starts it.
+		/// </summary>
+		public void LaunchVAN()
+		{
+			System.Diagnostics.Process.Start("rundll32.exe", "van.dll,RunVAN");
+		}
+		/// <summary>
 		/// Releases events, callback data and the interface list before closing the session.
 		/// Returns success at once if no session is open.
 		/// </summary>
