@@ -1,7 +1,12 @@
+using System;
 using System.ComponentModel;
+using System.IO;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Ipc;
 using System.ServiceProcess;
 using System.Threading;
+using Microsoft.Win32;
 
 namespace eNetService
 {
@@ -14,6 +19,25 @@ namespace eNetService
         public eNetServiceRemoting myRemote;
         protected IpcChannel m_IpcChan;
         private Container components;
+
+        static eNetServiceWinService()
+        {
+            _WriteLogMutex2 = new Mutex(false, "MutexForServiceLogFile");
+            RegistryKey oKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Alririo\Empowering Technology 2.5\Log\eNet");
+            try
+            {
+                _bWriteLog2 = (0 != (int)oKey.GetValue(@"Service"));
+            }
+            catch (Exception)
+            {
+                _bWriteLog2 = false;
+            }
+        }
+
+        public static void Main()
+        {
+            ServiceBase.Run(new ServiceBase[] { new eNetServiceWinService() });
+        }
 
         public eNetServiceWinService()
         {
@@ -35,6 +59,16 @@ namespace eNetService
             base.Dispose(disposing);
         }
 
+        protected override void OnStart(string[] args)
+        {
+            WriteLog("Service: Enter OnStart()");
+            myRemote = new eNetServiceRemoting();
+            m_IpcChan = new IpcChannel("eNetService");
+            ChannelServices.RegisterChannel(m_IpcChan, false);
+            RemotingServices.Marshal(myRemote, "eNetServiceRemoting");
+            WriteLog("Service: Exit OnStart()");
+        }
+
         protected override void OnStop()
         {
             WriteLog("Service: Enter OnStop()");
@@ -47,6 +81,42 @@ namespace eNetService
             WriteLog("Service: Enter OnShutdown()");
             UninitService();
             WriteLog("Service: Exit OnShutdown()");
+        }
+
+        private void UninitService()
+        {
+            if (null != myRemote)
+            {
+                RemotingServices.Disconnect(myRemote);
+                myRemote = null;
+            }
+            if (null != m_IpcChan)
+            {
+                ChannelServices.UnregisterChannel(m_IpcChan);
+                m_IpcChan = null;
+            }
+        }
+
+        public static void WriteLog(string strMsg)
+        {
+            if (false == _bWriteLog2)
+            {
+                return;
+            }
+            _WriteLogMutex2.WaitOne();
+            DateTime now = DateTime.Now;
+
+            RegistryKey oKey = Registry.LocalMachine.OpenSubKey(@"software\Alririo\Empowering Technology 2.5\Framework");
+            String szLogPath = (String)oKey.GetValue(@"BaseFolder") + @"\Logs";
+            if (false == Directory.Exists(szLogPath))
+            {
+                Directory.CreateDirectory(szLogPath);
+            }
+
+            String szLogFile = szLogPath + @"\eNet_Service.log";
+            File.AppendAllText(szLogFile, @"[" + now.ToString() + @" MS: " + now.Millisecond.ToString() + @"] " + strMsg + Environment.NewLine);
+
+            _WriteLogMutex2.ReleaseMutex();
         }
 
         private void InitializeComponent()
