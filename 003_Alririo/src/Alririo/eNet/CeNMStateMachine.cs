@@ -23,6 +23,7 @@ namespace Alririo.eNet
 
         public CeNMStateMachine()
         {
+            this.CreateEvents();
         }
 
         static CeNMStateMachine()

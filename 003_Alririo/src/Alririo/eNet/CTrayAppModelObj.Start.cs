@@ -1,0 +1,100 @@
+namespace Alririo.eNet
+{
+	using PfMgr;
+	using System.Net.NetworkInformation;
+	using System.Runtime.InteropServices;
+	using global::enm_pvl_alririo;
+	using Wlan;
+
+	public partial class CTrayAppModelObj
+	{
+		/// <summary>
+		/// The profile database, in the install folder.
+		/// </summary>
+		public const string PF_RESPO_FILE_NAME = "eNetProfile.dat";
+
+		/// <summary>
+		/// Starts the model: its events, the state machine (INIT until the start is done, then
+		/// WAIT), the WLAN session, the switch controller, the location identifier, the media
+		/// watchers and the WLAN scan and internet watching threads. Returns 0.
+		/// </summary>
+		public override unsafe int Start(HWND__* m_hWnd)
+		{
+			this.m_hMainWnd = m_hWnd;
+			// The exit event and the two thread exit events are manual-reset, so every waiter sees
+			// them; the others are taken by one wait.
+			this.m_hExitEvt = Module1.CreateEventW(null, 1, 0, null);
+			this.m_hStopEvt = Module1.CreateEventW(null, 0, 0, null);
+			this.m_hPfSwitchNextEvt = Module1.CreateEventW(null, 0, 0, null);
+			this.m_hPfSwitchContinueEvt = Module1.CreateEventW(null, 0, 0, null);
+			this.m_hWlanScanProcThreadExitEvt = Module1.CreateEventW(null, 1, 0, null);
+			this.m_hInternetWatchingProcThreadExitEvt = Module1.CreateEventW(null, 1, 0, null);
+			this.m_pSM = new CeNMStateMachine();
+			this.m_pSM.Start();
+			this.m_szPfRespoFile = (char*)Marshal.StringToHGlobalUni(GeneralFunction.GetInstallPath() + "\\" + PF_RESPO_FILE_NAME);
+			foreach (NetworkInterface adapter in NetworkInterface.GetAllNetworkInterfaces())
+			{
+				if (adapter.NetworkInterfaceType == NetworkInterfaceType.Ethernet && this.m_szLanAdapterName == null)
+				{
+					this.m_szLanAdapterName = (char*)Marshal.StringToHGlobalUni(adapter.Name);
+					this.m_szLanAdapterGUID = (char*)Marshal.StringToHGlobalUni(adapter.Id);
+				}
+				else if (adapter.NetworkInterfaceType == NetworkInterfaceType.Wireless80211 && this.m_szWlanAdapterName == null)
+				{
+					this.m_szWlanAdapterName = (char*)Marshal.StringToHGlobalUni(adapter.Name);
+					this.m_szWlanAdapterGUID = (char*)Marshal.StringToHGlobalUni(adapter.Id);
+				}
+			}
+			this.m_pWlanObj = new WlanMgr();
+			this.m_bWlanInit = this.m_pWlanObj.Init() == _WLAN_RET.WLAN_RET__SUCCESS;
+			this.m_nWlanCount = this.m_pWlanObj.GetInterfaceCount();
+			this.m_bZeroWlanInterface = this.m_nWlanCount <= 0;
+			if (GeneralFunction.Debug())
+			{
+				GeneralFunction.writeLog("WLAN init: " + this.m_bWlanInit + ", interfaces: " + this.m_nWlanCount);
+			}
+			this.m_pPfSwitchCtrl = new CPfSwitchController(this);
+			this.m_pLocationIdentifier = new CLocationIdentifier(new string(this.m_szPfRespoFile), new string(this.m_szLanAdapterName), this.m_pWlanObj, this.m_pPfMgr);
+			this.StartCMediaStatus();
+			this.CheckAndStartWlanScanProcThread();
+			this.StartInternetWatchingProc();
+			this.m_pSM.ChangeState(eNM_STATE.eNMTRAY_OP_WAIT);
+			return 0;
+		}
+
+		/// <summary>
+		/// Creates the watchers of the LAN and WLAN adapters' links.
+		/// </summary>
+		public override unsafe void StartCMediaStatus()
+		{
+			this.m_pLanStatusWatcherObj = CMediaStatusWatcher.Create(new string(this.m_szLanAdapterName), CMediaStatusWatcher.CONN_TYPE_LAN);
+			this.m_pWlanStatusWatcherObj = CMediaStatusWatcher.Create(new string(this.m_szWlanAdapterName), CMediaStatusWatcher.CONN_TYPE_WLAN);
+			CMediaStatusWatcher.FromBlock(this.m_pLanStatusWatcherObj).LinkChanged += this.OnMediaStatusChanged;
+			CMediaStatusWatcher.FromBlock(this.m_pWlanStatusWatcherObj).LinkChanged += this.OnMediaStatusChanged;
+		}
+
+		/// <summary>
+		/// The user's commands from the form (pMsg is an _ENM_MSG). Returns 0, or -1 for a code the
+		/// model does not know.
+		/// </summary>
+		public override unsafe int Dispatch(void* pMsg, void* LPData, int* nDataSize, object WPData)
+		{
+			_ENM_MSG* msg = (_ENM_MSG*)pMsg;
+			int nRet = 0;
+			this.m_DispatchCmdMux.WaitOne();
+			switch (msg->dwMsgCode)
+			{
+				case _ENM_MSG.ENM_CMD_EXIT:
+					this.m_pSM.ChangeState(eNM_STATE.eNMTRAY_OP_EXIT);
+					this.Stop();
+					break;
+
+				default:
+					nRet = -1;
+					break;
+			}
+			this.m_DispatchCmdMux.ReleaseMutex();
+			return nRet;
+		}
+	}
+}

@@ -1,0 +1,84 @@
+using eNetServiceInterface;
+using enm_pvl_alririo;
+using System.Threading;
+using System.Windows.Forms;
+using Wlan;
+
+namespace Alririo.eNet
+{
+    internal unsafe partial class CTrayAppObj
+    {
+        /// <summary>
+        /// WTSRegisterSessionNotification flag: notices of this session only.
+        /// </summary>
+        public const uint NOTIFY_FOR_THIS_SESSION = 0;
+
+        /// <summary>
+        /// Creates the window (its handle is the target of the menu's notices and of the session
+        /// notices, which ReleaseResources unregisters).
+        /// </summary>
+        public CTrayAppObj(string szCaption, HINSTANCE__* hAppInstance, CTrayAppModel pModel, eNetServiceRemotingInterface pServiceObj)
+            : base(szCaption, hAppInstance, pModel, pServiceObj)
+        {
+            this.m_strAppRoot = GeneralFunction.GetInstallPath();
+            this.m_pServiceObj = pServiceObj;
+            this.m_pWlanObj = new WlanMgr();
+            this.m_pMultiLangObj = new CMultiLanguage(this.m_strAppRoot);
+            this.m_DispatchCmdMutex = new Mutex();
+            this.m_HandleCumMsgMutex = new Mutex();
+            this.m_hMainWnd = (HWND__*)this.Handle.ToPointer();
+            if (Module1.WTSRegisterSessionNotification(this.m_hMainWnd, NOTIFY_FOR_THIS_SESSION) != 0)
+            {
+                if (GeneralFunction.Debug())
+                {
+                    GeneralFunction.writeLog("WTSRegisterSessionNotification() succeed.");
+                }
+            }
+            else if (GeneralFunction.Debug())
+            {
+                GeneralFunction.writeLog("WTSRegisterSessionNotification() failed!");
+            }
+        }
+
+        /// <summary>
+        /// The model's notices (pMsg is an _ENM_MSG): the icon, tip and balloon to show, and the
+        /// blinking. Returns 0, or -1 for a code this form does not know.
+        /// </summary>
+        public override int Dispatch(void* pMsg, void* LPData, int* nDataSize, object WPData)
+        {
+            _ENM_MSG* msg = (_ENM_MSG*)pMsg;
+            int nRet = 0;
+            this.m_DispatchCmdMutex.WaitOne();
+            switch (msg->dwMsgCode)
+            {
+                case _ENM_MSG.ENM_NOTIFY_ICON:
+                    string[] szBalloon = WPData as string[];
+                    if (szBalloon == null)
+                    {
+                        this.ChangeIcon((TRAY_ICON_STAS)msg->nParam, (char*)LPData);
+                        break;
+                    }
+                    fixed (char* szBalloonMsg = szBalloon[0], szBalloonTitle = szBalloon[1])
+                    {
+                        ToolTipIcon BalloonIcon = (nDataSize != null) ? (ToolTipIcon)(*nDataSize) : ToolTipIcon.Info;
+                        this.ChangeIcon((TRAY_ICON_STAS)msg->nParam, (char*)LPData, szBalloonMsg, szBalloonTitle, BalloonIcon);
+                    }
+                    break;
+
+                case _ENM_MSG.ENM_NOTIFY_BLINK:
+                    this.BlinkIcon((char*)LPData);
+                    break;
+
+                case _ENM_MSG.ENM_NOTIFY_BLINK_STOP:
+                    this.BlinkIconStop();
+                    break;
+
+                default:
+                    nRet = -1;
+                    break;
+            }
+            this.m_DispatchCmdMutex.ReleaseMutex();
+            return nRet;
+        }
+    }
+}
