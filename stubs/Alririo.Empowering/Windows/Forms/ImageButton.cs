@@ -33,8 +33,15 @@ namespace Alririo.Empowering.Windows.Forms
         /// </summary>
         public bool Strechable
         {
-            get { return this.m_bStrechable; }
-            set { this.m_bStrechable = value; this.Invalidate(); }
+            get
+            {
+                return this.m_bStrechable;
+            }
+            set
+            {
+                this.m_bStrechable = value;
+                this.Invalidate();
+            }
         }
 
         /// <summary>
@@ -42,32 +49,67 @@ namespace Alririo.Empowering.Windows.Forms
         /// </summary>
         public bool TextVisiable
         {
-            get { return this.m_bTextVisiable; }
-            set { this.m_bTextVisiable = value; this.Invalidate(); }
+            get
+            {
+                return this.m_bTextVisiable;
+            }
+            set
+            {
+                this.m_bTextVisiable = value;
+                this.Invalidate();
+            }
         }
 
         public Image NormalImage
         {
-            get { return this.m_imgNormal; }
-            set { this.m_imgNormal = value; this.Invalidate(); }
+            get
+            {
+                return this.m_imgNormal;
+            }
+            set
+            {
+                this.m_imgNormal = value;
+                this.Invalidate();
+            }
         }
 
         public Image HoveredImage
         {
-            get { return this.m_imgHovered; }
-            set { this.m_imgHovered = value; this.Invalidate(); }
+            get
+            {
+                return this.m_imgHovered;
+            }
+            set
+            {
+                this.m_imgHovered = value;
+                this.Invalidate();
+            }
         }
 
         public Image PressedImage
         {
-            get { return this.m_imgPressed; }
-            set { this.m_imgPressed = value; this.Invalidate(); }
+            get
+            {
+                return this.m_imgPressed;
+            }
+            set
+            {
+                this.m_imgPressed = value;
+                this.Invalidate();
+            }
         }
 
         public Image DisabledImage
         {
-            get { return this.m_imgDisabled; }
-            set { this.m_imgDisabled = value; this.Invalidate(); }
+            get
+            {
+                return this.m_imgDisabled;
+            }
+            set
+            {
+                this.m_imgDisabled = value;
+                this.Invalidate();
+            }
         }
 
         /// <summary>
