@@ -39,6 +39,7 @@ namespace Alririo.eNet
             m_ChangingStateMutex.WaitOne();
             this.m_eRequestedState = eState;
             m_ChangingStateMutex.ReleaseMutex();
+            Module1.ResetEvent(this.m_hMakeSureStateChanged);
             Module1.SetEvent(this.m_hEventArray[SM_EVT_CHANGE]);
             return Module1.WaitForSingleObject(this.m_hMakeSureStateChanged, _StateChangeTimeout) == 0;
         }
