@@ -32,18 +32,30 @@ namespace Alririo.eNet
 			this.m_pSM = new CeNMStateMachine();
 			this.m_pSM.Start();
 			this.m_szPfRespoFile = (char*)Marshal.StringToHGlobalUni(GeneralFunction.GetInstallPath() + "\\" + PF_RESPO_FILE_NAME);
+			// The LAN adapter is the first Ethernet adapter that is up (or the first one when none
+			// is up); the WLAN adapter is the first wireless one.
+			NetworkInterface lanAdapter = null;
+			NetworkInterface wlanAdapter = null;
 			foreach (NetworkInterface adapter in NetworkInterface.GetAllNetworkInterfaces())
 			{
-				if (adapter.NetworkInterfaceType == NetworkInterfaceType.Ethernet && this.m_szLanAdapterName == null)
+				if (adapter.NetworkInterfaceType == NetworkInterfaceType.Ethernet && (lanAdapter == null || (lanAdapter.OperationalStatus != OperationalStatus.Up && adapter.OperationalStatus == OperationalStatus.Up)))
 				{
-					this.m_szLanAdapterName = (char*)Marshal.StringToHGlobalUni(adapter.Name);
-					this.m_szLanAdapterGUID = (char*)Marshal.StringToHGlobalUni(adapter.Id);
+					lanAdapter = adapter;
 				}
-				else if (adapter.NetworkInterfaceType == NetworkInterfaceType.Wireless80211 && this.m_szWlanAdapterName == null)
+				else if (adapter.NetworkInterfaceType == NetworkInterfaceType.Wireless80211 && wlanAdapter == null)
 				{
-					this.m_szWlanAdapterName = (char*)Marshal.StringToHGlobalUni(adapter.Name);
-					this.m_szWlanAdapterGUID = (char*)Marshal.StringToHGlobalUni(adapter.Id);
+					wlanAdapter = adapter;
 				}
+			}
+			if (lanAdapter != null)
+			{
+				this.m_szLanAdapterName = (char*)Marshal.StringToHGlobalUni(lanAdapter.Name);
+				this.m_szLanAdapterGUID = (char*)Marshal.StringToHGlobalUni(lanAdapter.Id);
+			}
+			if (wlanAdapter != null)
+			{
+				this.m_szWlanAdapterName = (char*)Marshal.StringToHGlobalUni(wlanAdapter.Name);
+				this.m_szWlanAdapterGUID = (char*)Marshal.StringToHGlobalUni(wlanAdapter.Id);
 			}
 			this.m_pWlanObj = new WlanMgr();
 			this.m_bWlanInit = this.m_pWlanObj.Init() == _WLAN_RET.WLAN_RET__SUCCESS;
@@ -51,7 +63,7 @@ namespace Alririo.eNet
 			this.m_bZeroWlanInterface = this.m_nWlanCount <= 0;
 			if (GeneralFunction.Debug())
 			{
-				GeneralFunction.writeLog("WLAN init: " + this.m_bWlanInit + ", interfaces: " + this.m_nWlanCount);
+				GeneralFunction.writeLog("LAN adapter: " + new string(this.m_szLanAdapterName) + ", WLAN init: " + this.m_bWlanInit + ", interfaces: " + this.m_nWlanCount);
 			}
 			this.m_pPfSwitchCtrl = new CPfSwitchController(this);
 			this.m_pLocationIdentifier = new CLocationIdentifier(new string(this.m_szPfRespoFile), new string(this.m_szLanAdapterName), this.m_pWlanObj, this.m_pPfMgr);
