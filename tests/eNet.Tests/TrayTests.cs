@@ -7,6 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Alririo.eNet;
 using eNetServiceInterface;
+using enm_pvl_alririo;
 using Microsoft.Win32;
 using PfMgr;
 using ProfileSwitch;
@@ -82,13 +83,24 @@ public unsafe class TrayTests : IDisposable
         Assert.True(internet.IsAlive);
         Assert.Equal(eNM_STATE.eNMTRAY_OP_WAIT, model.m_pSM.GetCurrentState());
         Assert.Equal("Idle State", model.m_pSM.GetStateMessage());
-        Assert.Equal("Alririo eNet Management - eNMTray", Field<NotifyIcon>(typeof(eNMTray.Form4TrayIcon), tray, "m_NotifyIcon").Text);
+        NotifyIcon icon = Field<NotifyIcon>(typeof(eNMTray.Form4TrayIcon), tray, "m_NotifyIcon");
+        Assert.Equal("Alririo eNet Management - eNMTray", icon.Text);
         // Without MONO_IOMAP the log's backslash path is a file beside m_szDir.
         string szLog = m_szDir + "\\Logs\\eNet_Tray(" + Environment.UserName + ").log";
         szLog = File.ReadAllText(File.Exists(szLog) ? szLog : Path.Combine(m_szDir, "Logs", "eNet_Tray(" + Environment.UserName + ").log"));
         Assert.Contains("Start _WlanScanProc()", szLog);
         Assert.Contains("Start _InternetWatchingProc()", szLog);
         Assert.Single(File.ReadAllLines(Path.Combine(m_szDir, "wts_registrations")));
+
+        // The model tells the form what to show through the dispatcher it was given.
+        _ENM_MSG msg;
+        msg.dwMsgCode = _ENM_MSG.ENM_NOTIFY_ICON;
+        msg.nParam = (int)TRAY_ICON_STAS.eICON_STAS_NONE;
+        fixed (char* szTip = "Profile: Office")
+            Assert.Equal(0, model.m_pTargetCmdDispatcherObj.Dispatch(&msg, szTip));
+        Assert.Equal("Profile: Office", icon.Text);
+        msg.dwMsgCode = _ENM_MSG.ENM_CMD_EXIT;
+        Assert.Equal(-1, model.m_pTargetCmdDispatcherObj.Dispatch(&msg));
 
         // The menu's Exit notice, sent to the form's own window, stops the model's threads.
         Module1.SendMessageW(hWnd, (uint)WindowMessage.NM_NotifyMessage, (ulong)ENM_Notify.ENM_N_Exit, 0L);
