@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 /// <summary>
-/// Native functions the tray calls: the Windows API (kernel32.dll, wtsapi32.dll) and the program's
+/// Native functions the tray calls: the Windows API (kernel32.dll, user32.dll, wtsapi32.dll) and the program's
 /// own helpers for the blocks it allocates with Marshal.AllocHGlobal.
 /// </summary>
 internal static class Module1
@@ -33,6 +33,12 @@ internal static class Module1
 
     [DllImport("kernel32.dll")]
     public unsafe static extern uint WaitForMultipleObjects(uint nCount, void** lpHandles, int bWaitAll, uint dwMilliseconds);
+
+    [DllImport("user32.dll", EntryPoint = "FindWindow")]
+    public unsafe static extern HWND__* FindWindow(string lpClassName, string lpWindowName);
+
+    [DllImport("user32.dll", EntryPoint = "PostMessage")]
+    public unsafe static extern int PostMessage(HWND__* hWnd, int msg, int wParam, int lParam);
 
     [DllImport("wtsapi32.dll")]
     public unsafe static extern int WTSRegisterSessionNotification(HWND__* hWnd, uint dwFlags);

@@ -151,6 +151,50 @@ namespace enm_pvl_alririo
         /// </summary>
         public const uint ENM_CMD_EXIT = 0x200;
 
+        /// <summary>
+        /// Form to model: WPData is the service proxy (eNetServiceRemotingInterface) the model
+        /// applies profiles through.
+        /// </summary>
+        public const uint ENM_CMD_SERVICE_OBJ = 0x201;
+
+        /// <summary>
+        /// Form to model: LPData is a buffer of *nDataSize _EMSG_BODY_SWITCH_PF_PARAM; the model
+        /// fills it with the names of the profile database and sets *nDataSize to their count.
+        /// </summary>
+        public const uint ENM_CMD_GET_PF_LIST = 0x202;
+
+        /// <summary>
+        /// Form to model: LPData is a buffer of *nDataSize _ENET_SCAN_ENTRY; the model fills it
+        /// from its scan list and sets *nDataSize to their count.
+        /// </summary>
+        public const uint ENM_CMD_GET_WLAN_LIST = 0x203;
+
+        /// <summary>
+        /// Form to model: switch to the profile named in LPData (_EMSG_BODY_SWITCH_PF_PARAM*);
+        /// nParam is the source of the switch (TRAYMODEL_PF_SWITCH_PARAM.nSrc).
+        /// </summary>
+        public const uint ENM_CMD_SWITCH_PF = 0x204;
+
+        /// <summary>
+        /// Switch controller to model, holding the "PfSwitchCtrl" mutex: start the requested switch.
+        /// </summary>
+        public const uint ENM_CMD_PF_SWITCH_START = 0x205;
+
+        /// <summary>
+        /// Form to model: join the network of LPData (_ENET_SCAN_ENTRY*).
+        /// </summary>
+        public const uint ENM_CMD_WLAN_ASSOC = 0x206;
+
+        /// <summary>
+        /// Form to model: the user stops the switch or association that is running.
+        /// </summary>
+        public const uint ENM_CMD_STOP = 0x207;
+
+        /// <summary>
+        /// Form to model: the user disables the program; the watchers are suspended.
+        /// </summary>
+        public const uint ENM_CMD_DISABLE = 0x208;
+
         public uint dwMsgCode;
 
         public int nParam;

@@ -6,7 +6,8 @@ namespace Alririo.eNet
     {
         /// <summary>
         /// The switch thread: hands the message to the host model as its command, one switch
-        /// thread at a time (they take the "PfSwitchCtrl" mutex in turn).
+        /// thread at a time (they take the "PfSwitchCtrl" mutex in turn); when the host takes it,
+        /// the mutex is held until the host signals m_hPfSwitchNextEvt (its switch has ended).
         /// </summary>
         protected static unsafe void _SwitchCtrl(object pParam)
         {
@@ -17,7 +18,11 @@ namespace Alririo.eNet
             msg.nParam = 0;
             _CtrlMutex.WaitOne();
             pThis.m_nMsg = param.nMsg;
-            pThis.m_pHost.Dispatch(&msg);
+            Module1.ResetEvent(pThis.m_pHost.m_hPfSwitchNextEvt);
+            if (pThis.m_pHost.Dispatch(&msg) == 0)
+            {
+                Module1.WaitForSingleObject(pThis.m_pHost.m_hPfSwitchNextEvt, 0xFFFFFFFF);
+            }
             _CtrlMutex.ReleaseMutex();
         }
     }

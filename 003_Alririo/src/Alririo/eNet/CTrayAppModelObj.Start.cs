@@ -1,8 +1,10 @@
 namespace Alririo.eNet
 {
+	using eNetServiceInterface;
 	using PfMgr;
 	using System.Net.NetworkInformation;
 	using System.Runtime.InteropServices;
+	using System.Threading;
 	using global::enm_pvl_alririo;
 	using Wlan;
 
@@ -99,6 +101,76 @@ namespace Alririo.eNet
 				case _ENM_MSG.ENM_CMD_EXIT:
 					this.m_pSM.ChangeState(eNM_STATE.eNMTRAY_OP_EXIT);
 					this.Stop();
+					this.StopThreadsAndWatchers();
+					break;
+
+				case _ENM_MSG.ENM_CMD_SERVICE_OBJ:
+					this.m_pServiceObj = (eNetServiceRemotingInterface)WPData;
+					break;
+
+				case _ENM_MSG.ENM_CMD_GET_PF_LIST:
+					nRet = this.GetPfList((_EMSG_BODY_SWITCH_PF_PARAM*)LPData, nDataSize);
+					break;
+
+				case _ENM_MSG.ENM_CMD_GET_WLAN_LIST:
+					this.RefreshWlanCache();
+					this.GetWlanList((_ENET_SCAN_ENTRY*)LPData, nDataSize);
+					break;
+
+				case _ENM_MSG.ENM_CMD_SWITCH_PF:
+					// One switch at a time: m_pPf2Switch is the profile of the switch on its way.
+					if (this.m_pPf2Switch != null)
+					{
+						nRet = -2;
+						break;
+					}
+					this.m_bStopButtonPressed = false;
+					Module1.ResetEvent(this.m_hStopEvt);
+					this.m_pPf2Switch = (ALRIRIO_ENM_PROFILE*)Marshal.AllocHGlobal(sizeof(ALRIRIO_ENM_PROFILE));
+					Module1.wcscpy_s((char*)this.m_pPf2Switch, 260, ((_EMSG_BODY_SWITCH_PF_PARAM*)LPData)->szPfName);
+					this.m_pPfSwitchProcParam = new TRAYMODEL_PF_SWITCH_PARAM();
+					this.m_pPfSwitchProcParam.pInstance = this;
+					this.m_pPfSwitchProcParam.pPf2Switch = this.m_pPf2Switch;
+					this.m_pPfSwitchProcParam.nSrc = (uint)msg->nParam;
+					this.m_pPfSwitchCtrl.PfSwitchCtrl((int)_ENM_MSG.ENM_CMD_PF_SWITCH_START);
+					break;
+
+				case _ENM_MSG.ENM_CMD_PF_SWITCH_START:
+					this.m_tPfSwitchProc = new Thread(new ParameterizedThreadStart(_PfSwitchProc));
+					this.m_tPfSwitchProc.Start(this.m_pPfSwitchProcParam);
+					break;
+
+				case _ENM_MSG.ENM_CMD_WLAN_ASSOC:
+					if (this.m_tWlanAssocProc != null && this.m_tWlanAssocProc.IsAlive)
+					{
+						nRet = -2;
+						break;
+					}
+					this.m_bStopButtonPressed = false;
+					Module1.ResetEvent(this.m_hStopEvt);
+					_ENET_SCAN_ENTRY* pEntry = (_ENET_SCAN_ENTRY*)Marshal.AllocHGlobal(sizeof(_ENET_SCAN_ENTRY));
+					*pEntry = *(_ENET_SCAN_ENTRY*)LPData;
+					TRAYMODEL_WLAN_ASSOC_PARAM pAssocParam = new TRAYMODEL_WLAN_ASSOC_PARAM();
+					pAssocParam.pInstance = this;
+					pAssocParam.szSSID = pEntry->szSSID;
+					pAssocParam.mac = pEntry->mac;
+					pAssocParam.bSecurity = pEntry->bSecurity;
+					pAssocParam.dwBand = pEntry->dwBand;
+					pAssocParam.bDiagnose = true;
+					this.m_tWlanAssocProc = new Thread(new ParameterizedThreadStart(_WlanAssocProc));
+					this.m_tWlanAssocProc.Start(pAssocParam);
+					break;
+
+				case _ENM_MSG.ENM_CMD_STOP:
+					this.m_bStopButtonPressed = true;
+					Module1.SetEvent(this.m_hStopEvt);
+					break;
+
+				case _ENM_MSG.ENM_CMD_DISABLE:
+					this.SuspendCMediaStatus();
+					this.StopWlanScanProcThreadWithoutCheck();
+					this.StopInternetWatchingProc();
+					this.m_pSM.ChangeState(eNM_STATE.eNMTRAY_OP_STOP);
 					break;
 
 				default:

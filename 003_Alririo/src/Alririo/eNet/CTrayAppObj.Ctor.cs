@@ -14,6 +14,11 @@ namespace Alririo.eNet
         public const uint NOTIFY_FOR_THIS_SESSION = 0;
 
         /// <summary>
+        /// Between the model's blink and blink-stop notices (read and written on the form's thread).
+        /// </summary>
+        protected bool m_bBlinking;
+
+        /// <summary>
         /// Creates the window (its handle is the target of the menu's notices and of the session
         /// notices, which ReleaseResources unregisters).
         /// </summary>
@@ -27,6 +32,11 @@ namespace Alririo.eNet
             this.m_DispatchCmdMutex = new Mutex();
             this.m_HandleCumMsgMutex = new Mutex();
             this.m_hMainWnd = (HWND__*)this.Handle.ToPointer();
+            // The model applies the profiles through the same service.
+            _ENM_MSG msg;
+            msg.dwMsgCode = _ENM_MSG.ENM_CMD_SERVICE_OBJ;
+            msg.nParam = 0;
+            pModel.Dispatch(&msg, null, null, pServiceObj);
             if (Module1.WTSRegisterSessionNotification(this.m_hMainWnd, NOTIFY_FOR_THIS_SESSION) != 0)
             {
                 if (GeneralFunction.Debug())
@@ -41,6 +51,23 @@ namespace Alririo.eNet
         }
 
         /// <summary>
+        /// A blink tick (on a timer thread) shows the next frame on the form's thread, while the
+        /// icon blinks.
+        /// </summary>
+        protected override void OnIconBlinkingTimer()
+        {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new MethodInvoker(this.OnIconBlinkingTimer));
+                return;
+            }
+            if (this.m_bBlinking)
+            {
+                base.OnIconBlinkingTimer();
+            }
+        }
+
+        /// <summary>
         /// The model's notices (pMsg is an _ENM_MSG): the icon, tip and balloon to show, and the
         /// blinking. Returns 0, or -1 for a code this form does not know.
         /// </summary>
@@ -48,6 +75,28 @@ namespace Alririo.eNet
         {
             _ENM_MSG* msg = (_ENM_MSG*)pMsg;
             int nRet = 0;
+            if (this.InvokeRequired)
+            {
+                // A notice from the model's threads is shown on the form's own thread (the tray
+                // icon's balloon belongs to it), in the order the notices came.
+                if (msg->dwMsgCode == _ENM_MSG.ENM_NOTIFY_BLINK_STOP)
+                {
+                    this.BlinkIconStop();
+                }
+                _ENM_MSG notice = *msg;
+                string strTip = (LPData != null) ? new string((char*)LPData) : null;
+                int nSize = (nDataSize != null) ? *nDataSize : (int)ToolTipIcon.Info;
+                this.BeginInvoke(new MethodInvoker(delegate
+                {
+                    _ENM_MSG msgOnForm = notice;
+                    int nSizeOnForm = nSize;
+                    fixed (char* szTip = strTip)
+                    {
+                        this.Dispatch(&msgOnForm, szTip, &nSizeOnForm, WPData);
+                    }
+                }));
+                return 0;
+            }
             this.m_DispatchCmdMutex.WaitOne();
             switch (msg->dwMsgCode)
             {
@@ -66,10 +115,12 @@ namespace Alririo.eNet
                     break;
 
                 case _ENM_MSG.ENM_NOTIFY_BLINK:
+                    this.m_bBlinking = true;
                     this.BlinkIcon((char*)LPData);
                     break;
 
                 case _ENM_MSG.ENM_NOTIFY_BLINK_STOP:
+                    this.m_bBlinking = false;
                     this.BlinkIconStop();
                     break;
 
