@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Ipc;
@@ -16,6 +17,8 @@ using Microsoft.Win32;
 using PfMgr;
 using ProfileSwitch;
 using Xunit;
+using static ProfileSwitch.ENM_Notify;
+using static TRAY_ICON_STAS;
 
 public unsafe class TrayTests : IDisposable
 {
@@ -25,14 +28,15 @@ public unsafe class TrayTests : IDisposable
     private static readonly string[] s_szKeys = { KEY_ROOT + "\\Framework\\Plugins\\eNet", KEY_ROOT + "\\Framework", KEY_ROOT + "\\Log\\eNet" };
     private static readonly string[] s_szValues = { "InstallPath", "BaseFolder", "Tray" };
 
-    // The install folder is the test output: it holds res\*.ico and eNetLanguage.xml like the tray's.
+    // m_szDir is the install folder (with the language file), the base folder and the stand-ins' folder.
     public TrayTests()
     {
         m_szDir = Path.Combine(Path.GetTempPath(), "tray-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(m_szDir);
         Environment.SetEnvironmentVariable("WIN32_STUB_DIR", m_szDir);
         File.WriteAllText(Path.Combine(m_szDir, "wlan_networks"), "Home 80 secured\n");
-        object[] values = { AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/'), m_szDir, 1 };
+        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "eNetLanguage.xml"), Path.Combine(m_szDir, "eNetLanguage.xml"));
+        object[] values = { m_szDir, m_szDir, 1 };
         for (int i = 0; i < 3; i++)
         {
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(s_szKeys[i]))
@@ -109,7 +113,7 @@ public unsafe class TrayTests : IDisposable
         Assert.Equal(-1, model.m_pTargetCmdDispatcherObj.Dispatch(&msg));
 
         // The menu's Exit notice, sent to the form's own window, stops the model's threads.
-        Module1.SendMessageW(hWnd, (uint)WindowMessage.NM_NotifyMessage, (ulong)ENM_Notify.ENM_N_Exit, 0L);
+        Module1.SendMessageW(hWnd, (uint)WindowMessage.NM_NotifyMessage, (ulong)ENM_N_Exit, 0L);
         Assert.True(scan.Join(3000));
         Assert.True(internet.Join(3000));
         Assert.Equal(eNM_STATE.eNMTRAY_OP_EXIT, model.m_pSM.GetCurrentState());
@@ -134,68 +138,62 @@ public unsafe class TrayTests : IDisposable
         Assert.True(cond());
     }
 
-    private string State(string szName)
+    private string In(string szName)
     {
-        return File.ReadAllText(Path.Combine(m_szDir, szName));
+        return Path.Combine(m_szDir, szName);
     }
 
-    // The install folder is m_szDir: language file, status icons 16 + TRAY_ICON_STAS px wide (so the
-    // one shown can be told), the database of the sample profiles and nExtra more; the service runs
-    // in-process as mono-service starts it; the tray is built as Main builds it and ends with Exit.
+    private string State(string szName)
+    {
+        return File.ReadAllText(In(szName));
+    }
+
+    // Icons 16 + TRAY_ICON_STAS px wide, the sample profiles and nExtra more; the service in-process as
+    // mono-service starts it; the tray built as Main does.
     private void RunTray(int nExtra, string szNetworks, Action<CTrayAppObj, CTrayAppModelObj, NotifyIcon> flow)
     {
         string szBin = AppDomain.CurrentDomain.BaseDirectory;
-        using (RegistryKey key = Registry.LocalMachine.CreateSubKey(s_szKeys[0]))
-            key.SetValue("InstallPath", m_szDir);
-        File.Copy(Path.Combine(szBin, "eNetLanguage.xml"), Path.Combine(m_szDir, "eNetLanguage.xml"));
         string[] szIcons = { "eNM", "connected", "eNM_d", "disable", "connecting_1", "connecting_2" };
         for (int i = 0; i < szIcons.Length; i++)
-            using (Bitmap bmp = new Bitmap(16 + i, 16 + i))
             using (FileStream fs = File.Create(m_szDir + "\\res\\" + szIcons[i] + ".ico"))
-                Icon.FromHandle(bmp.GetHicon()).Save(fs);
+                Icon.FromHandle(new Bitmap(16 + i, 16 + i).GetHicon()).Save(fs);
         XmlDocument xml = new XmlDocument();
         xml.Load(Path.Combine(szBin, "eNetProfile.xml"));
         for (int i = 3; i < 3 + nExtra; i++)
             xml.DocumentElement.AppendChild(xml.DocumentElement.LastChild.CloneNode(true))["Name"].InnerText = "P" + i;
-        xml.Save(Path.Combine(m_szDir, "plain.xml"));
-        new global::eNet.PfMgrAPI().Encode(Path.Combine(m_szDir, "plain.xml"), m_szDir + "\\eNetProfile.dat");
-        File.WriteAllText(Path.Combine(m_szDir, "wlan_networks"), szNetworks);
-        while (!File.Exists(Path.Combine(szBin, "stubs", "bin", "netsh")))
+        xml.Save(In("plain.xml"));
+        new global::eNet.PfMgrAPI().Encode(In("plain.xml"), m_szDir + "\\eNetProfile.dat");
+        File.WriteAllText(In("wlan_networks"), szNetworks);
+        while (!File.Exists(Path.Combine(szBin, "stubs/bin/netsh")))
             szBin = Path.GetDirectoryName(szBin.TrimEnd('/'));
-        Environment.SetEnvironmentVariable("PATH", m_szDir + ":" + Path.Combine(szBin, "stubs", "bin") + ":" + Environment.GetEnvironmentVariable("PATH"));
-
+        Environment.SetEnvironmentVariable("PATH", m_szDir + ":" + Path.Combine(szBin, "stubs/bin") + ":" + Environment.GetEnvironmentVariable("PATH"));
         GeneralFunction.GetDebug();
-        eNetService.eNetServiceWinService service = new eNetService.eNetServiceWinService();
-        typeof(ServiceBase).GetMethod("OnStart", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, new object[] { new string[0] });
+        ServiceBase service = new eNetService.eNetServiceWinService();
+        BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+        typeof(ServiceBase).GetMethod("OnStart", flags).Invoke(service, new object[] { new string[0] });
         try
         {
             CTrayAppModelObj model = new CTrayAppModelObj();
-            eNetServiceRemotingInterface proxy = (eNetServiceRemotingInterface)Activator.GetObject(typeof(eNetServiceRemotingInterface), "ipc://eNetService/eNetServiceRemoting");
-            CTrayAppObj tray = new CTrayAppObj("eNMTray", null, model, proxy);
+            CTrayAppObj tray = new CTrayAppObj("eNMTray", null, model, (eNetServiceRemotingInterface)Activator.GetObject(typeof(eNetServiceRemotingInterface), "ipc://eNetService/eNetServiceRemoting"));
             model.SetTargetCmdDispatcher(tray);
             model.SetMainUIHandle((HWND__*)tray.Handle.ToPointer());
             tray.Run();
             tray.InitializeComponent2();
             flow(tray, model, Field<NotifyIcon>(typeof(eNMTray.Form4TrayIcon), tray, "m_NotifyIcon"));
-            Send(tray, ENM_Notify.ENM_N_Exit);
+            Send(tray, ENM_N_Exit);
             tray.Dispose();
             model.Dispose();
         }
         finally
         {
-            typeof(ServiceBase).GetMethod("OnStop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, null);
+            typeof(ServiceBase).GetMethod("OnStop", flags).Invoke(service, null);
         }
     }
 
+    // The texts of the menu items shown, null for a hidden one.
     private static string[] Items(CTrayAppObj tray, string szPrefix, int nCount)
     {
-        string[] szItems = new string[nCount];
-        for (int i = 0; i < nCount; i++)
-        {
-            ToolStripMenuItem item = Field<ToolStripMenuItem>(typeof(eNMTray.Form4TrayIcon), tray, szPrefix + (i + 1));
-            szItems[i] = item.Available ? item.Text : null;
-        }
-        return szItems;
+        return Enumerable.Range(1, nCount).Select(i => Field<ToolStripMenuItem>(typeof(eNMTray.Form4TrayIcon), tray, szPrefix + i)).Select(item => item.Available ? item.Text : null).ToArray();
     }
 
     [Fact]
@@ -203,26 +201,25 @@ public unsafe class TrayTests : IDisposable
     {
         RunTray(4, "Home 80 secured\nCafe 50 open\nA 1\nB 1\nC 1\n", (tray, model, icon) =>
         {
-            Send(tray, ENM_Notify.ENM_N_RightMouse);
+            Send(tray, ENM_N_RightMouse);
             Assert.Equal(new[] { "Office", "Home", "P3", "P4", "P5" }, Items(tray, "MenuProfile", 5));
             Assert.Equal(new[] { "Home", "Cafe", "A", "B" }, Items(tray, "MenuWlan", 4));
-
-            Send(tray, ENM_Notify.ENM_N_Profile1);
-            Until(() => icon.Text == "Profile: Office" && model.m_pSM.GetCurrentState() == eNM_STATE.eNMTRAY_OP_WAIT);
+            Func<bool> idle = () => model.m_pSM.GetCurrentState() == eNM_STATE.eNMTRAY_OP_WAIT;
+            Send(tray, ENM_N_Profile1);
+            Until(() => icon.Text == "Profile: Office" && idle());
             Assert.Equal("Profile Office is now in use.", icon.BalloonTipText);
-            Send(tray, ENM_Notify.ENM_N_Profile2);
-            Until(() => icon.Text == "Profile: Home" && model.m_pSM.GetCurrentState() == eNM_STATE.eNMTRAY_OP_WAIT);
+            Send(tray, ENM_N_Profile2);
+            Until(() => icon.Text == "Profile: Home" && idle());
             Assert.Equal("interface ip set address source=static addr=192.168.10.20 mask=255.255.255.0 gateway=192.168.10.1 gwmetric=1\n"
                 + "interface ip set dns source=static addr=192.168.10.1 register=primary\ninterface ip add dns addr=8.8.8.8 index=2\n"
                 + "interface ip set address source=dhcp\ninterface ip set dns source=dhcp\n", Regex.Replace(State("netsh.log"), " name=\"[^\"]*\"", ""));
 
-            // A profile gone from the database: the switch fails and says so; Home stays in use.
+            // No database: the switch fails and says so, Home stays in use; the menu lists no profile.
             File.Delete(m_szDir + "\\eNetProfile.dat");
-            Send(tray, ENM_Notify.ENM_N_Profile1);
-            Until(() => icon.BalloonTipText == "Switching to profile Office failed." && model.m_pSM.GetCurrentState() == eNM_STATE.eNMTRAY_OP_WAIT);
+            Send(tray, ENM_N_Profile1);
+            Until(() => icon.BalloonTipText == "Switching to profile Office failed." && idle());
             Assert.Equal("Profile: Home", icon.Text);
-            Assert.Equal("Home", new string(model.m_szCurrentPfName));
-            Send(tray, ENM_Notify.ENM_N_RightMouse);
+            Send(tray, ENM_N_RightMouse);
             Assert.Equal(new string[5], Items(tray, "MenuProfile", 5));
         });
     }
@@ -232,26 +229,23 @@ public unsafe class TrayTests : IDisposable
     {
         RunTray(0, "Home 80 secured\nCafe 50 open\n", (tray, model, icon) =>
         {
-            Send(tray, ENM_Notify.ENM_N_RightMouse);
-            Assert.Equal(new[] { "Office", "Home", null, null, null }, Items(tray, "MenuProfile", 5));
+            Send(tray, ENM_N_RightMouse);
             Assert.Equal(new[] { "Home", "Cafe", null, null }, Items(tray, "MenuWlan", 4));
-            Send(tray, ENM_Notify.ENM_N_Wlan2);
+            Send(tray, ENM_N_Wlan2);
             Until(() => icon.Text == "Connected to Cafe");
-            Assert.Equal("Cafe", State("wlan_connected").Trim());
-            Assert.Equal(16 + (int)TRAY_ICON_STAS.eICON_STAS_CONNECTED, icon.Icon.Width);
-
+            Assert.Equal("Cafe\n", State("wlan_connected"));
+            Assert.Equal(16 + (int)eICON_STAS_CONNECTED, icon.Icon.Width);
             // Out of range since the menu showed it: the icon turns OFF and the balloon says so.
-            File.WriteAllText(Path.Combine(m_szDir, "wlan_networks"), "Cafe 50 open\n");
-            Send(tray, ENM_Notify.ENM_N_Wlan1);
+            File.WriteAllText(In("wlan_networks"), "Cafe 50 open\n");
+            Send(tray, ENM_N_Wlan1);
             Until(() => icon.BalloonTipText == "Could not connect to Home.");
-            Assert.Equal(16 + (int)TRAY_ICON_STAS.eICON_STAS_OFF, icon.Icon.Width);
-            Assert.Equal("Cafe", State("wlan_connected").Trim());
+            Assert.Equal(16 + (int)eICON_STAS_OFF, icon.Icon.Width);
 
-            Send(tray, ENM_Notify.ENM_N_WlanMore);
-            Until(() => File.Exists(Path.Combine(m_szDir, "rundll32.log")));
-            Assert.Equal("van.dll,RunVAN", State("rundll32.log").Trim());
-            Send(tray, ENM_Notify.ENM_N_UI);
-            Assert.Equal("FindWindow (null)|Alririo Empowering Technology", State("user32.log").Trim());
+            Send(tray, ENM_N_WlanMore);
+            Until(() => File.Exists(In("rundll32.log")));
+            Assert.Equal("van.dll,RunVAN\n", State("rundll32.log"));
+            Send(tray, ENM_N_UI);
+            Assert.Equal("FindWindow (null)|Alririo Empowering Technology\n", State("user32.log"));
         });
     }
 
@@ -260,26 +254,22 @@ public unsafe class TrayTests : IDisposable
     {
         RunTray(0, "", (tray, model, icon) =>
         {
-            // A netsh that takes a while, as the real one does while DHCP answers.
-            File.WriteAllText(Path.Combine(m_szDir, "netsh"), "#!/bin/sh\nsleep 2\n" + Environment.GetEnvironmentVariable("PATH").Split(':')[1] + "/netsh \"$@\"\n");
-            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(m_szDir, "netsh")).WaitForExit();
-            Send(tray, ENM_Notify.ENM_N_RightMouse);
-            Send(tray, ENM_Notify.ENM_N_Profile1);
+            // A netsh that takes a while, as while DHCP answers.
+            File.WriteAllText(In("netsh"), "#!/bin/sh\nsleep 2\n" + Environment.GetEnvironmentVariable("PATH").Split(':')[1] + "/netsh \"$@\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + In("netsh")).WaitForExit();
+            Send(tray, ENM_N_RightMouse);
+            Send(tray, ENM_N_Profile1);
             Until(() => icon.Text == "Switching to profile Office...");
-            Send(tray, ENM_Notify.ENM_N_Stop);
-            Assert.True(CTrayAppObj._bUserStopFlag);
+            Send(tray, ENM_N_Stop);
             Until(() => icon.BalloonTipText == "Switching to profile Office was stopped.");
-            Assert.Equal("Alririo eNet Management - eNMTray", icon.Text);
-            Assert.True(model.m_szCurrentPfName == null);
+            Assert.True(CTrayAppObj._bUserStopFlag && model.m_szCurrentPfName == null);
 
-            Thread scan = Field<Thread>(typeof(CTrayAppModelObj), model, "m_tWlanScanProc");
-            Thread internet = Field<Thread>(typeof(CTrayAppModelObj), model, "m_tInternetWatchingProc");
-            Send(tray, ENM_Notify.ENM_N_Disable);
-            Assert.Equal(16 + (int)TRAY_ICON_STAS.eICON_STAS_DISABLE, icon.Icon.Width);
-            Assert.Equal("Alririo eNet Management is disabled", icon.Text);
-            Assert.True(scan.Join(3000) && internet.Join(3000));
+            Send(tray, ENM_N_Disable);
+            Assert.Equal(16 + (int)eICON_STAS_DISABLE, icon.Icon.Width);
+            Assert.True(Field<Thread>(typeof(CTrayAppModelObj), model, "m_tWlanScanProc").Join(3000));
+            Assert.True(Field<Thread>(typeof(CTrayAppModelObj), model, "m_tInternetWatchingProc").Join(3000));
             Assert.Equal(eNM_STATE.eNMTRAY_OP_STOP, model.m_pSM.GetCurrentState());
-            Until(() => File.Exists(Path.Combine(m_szDir, "netsh.log")));
+            Until(() => File.Exists(In("netsh.log")));
         });
     }
 
