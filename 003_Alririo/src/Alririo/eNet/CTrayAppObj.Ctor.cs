@@ -75,7 +75,7 @@ namespace Alririo.eNet
         {
             _ENM_MSG* msg = (_ENM_MSG*)pMsg;
             int nRet = 0;
-            if (this.InvokeRequired)
+            if (this.InvokeRequired && msg->dwMsgCode >= _ENM_MSG.ENM_NOTIFY_ICON && msg->dwMsgCode <= _ENM_MSG.ENM_NOTIFY_BLINK_STOP)
             {
                 // A notice from the model's threads is shown on the form's own thread (the tray
                 // icon's balloon belongs to it), in the order the notices came.
