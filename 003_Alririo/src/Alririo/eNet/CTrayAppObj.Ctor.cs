@@ -75,10 +75,10 @@ namespace Alririo.eNet
         {
             _ENM_MSG* msg = (_ENM_MSG*)pMsg;
             int nRet = 0;
-            if (this.InvokeRequired && msg->dwMsgCode >= _ENM_MSG.ENM_NOTIFY_ICON && msg->dwMsgCode <= _ENM_MSG.ENM_NOTIFY_BLINK_STOP)
+            if (this.InvokeRequired && msg->dwMsgCode >= _ENM_MSG.ENM_NOTIFY_ICON && msg->dwMsgCode < _ENM_MSG.ENM_CMD_EXIT)
             {
-                // A notice from the model's threads is shown on the form's own thread (the tray
-                // icon's balloon belongs to it), in the order the notices came.
+                // A notice (0x1xx) from the model's threads is shown on the form's own thread (the
+                // tray icon's balloon belongs to it), in the order the notices came.
                 if (msg->dwMsgCode == _ENM_MSG.ENM_NOTIFY_BLINK_STOP)
                 {
                     this.BlinkIconStop();
