@@ -64,16 +64,12 @@ namespace Alririo.eNet
 		public virtual IntPtr StartSearchPf (SEARCH_POLICY policy)
 		{
 			m_SearchPolicy = policy;
+			// The finish event is manual-reset so it stays signaled for every waiter; it exists
+			// before the thread starts, so the thread always has it to set.
+			m_hPfSearchFinishEvt = CreateEventW (IntPtr.Zero,1,0,IntPtr.Zero);
 				
 			m_tPfSearchProc = new Thread(new ParameterizedThreadStart(_PfSearchProc));
 			m_tPfSearchProc.Start(this);
-				
-			// The finish event is manual-reset so it stays signaled for every waiter; a thread
-			// that has already ended gets IntPtr.Zero instead.
-			if (null != m_tPfSearchProc && m_tPfSearchProc.IsAlive)
-				m_hPfSearchFinishEvt = CreateEventW (IntPtr.Zero,1,0,IntPtr.Zero);
-			else
-				m_hPfSearchFinishEvt = IntPtr.Zero;
 				
 			return m_hPfSearchFinishEvt;
 		}
