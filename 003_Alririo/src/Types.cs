@@ -147,6 +147,18 @@ namespace enm_pvl_alririo
         public const uint ENM_NOTIFY_BLINK_STOP = 0x102;
 
         /// <summary>
+        /// Model to form: nParam is eICON_STAS_ON when the Internet is connected, eICON_STAS_OFF
+        /// when not; WPData: string[] { balloon message, balloon title }. The tip stays.
+        /// </summary>
+        public const uint ENM_NOTIFY_INTERNET = 0x103;
+
+        /// <summary>
+        /// Model to form: the signal of the network in use; nParam: its ALRIRIO_SIG_LEVEL,
+        /// *nDataSize: its _ALRIRIO_SIG_QUALITY band (_QUALITY0.._QUALITY6), LPData: its SSID.
+        /// </summary>
+        public const uint ENM_NOTIFY_WLAN_SIGNAL = 0x104;
+
+        /// <summary>
         /// Form to model: the user leaves the program; the model stops.
         /// </summary>
         public const uint ENM_CMD_EXIT = 0x200;

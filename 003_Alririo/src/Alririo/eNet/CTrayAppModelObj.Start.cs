@@ -18,7 +18,8 @@ namespace Alririo.eNet
 		/// <summary>
 		/// Starts the model: its events, the state machine (INIT until the start is done, then
 		/// WAIT), the WLAN session, the switch controller, the location identifier, the media
-		/// watchers and the WLAN scan and internet watching threads. Returns 0.
+		/// watchers and the WLAN scan and internet watching threads; with AutoSwitch, the automatic
+		/// switch. Returns 0.
 		/// </summary>
 		public override unsafe int Start(HWND__* m_hWnd)
 		{
@@ -73,6 +74,10 @@ namespace Alririo.eNet
 			this.CheckAndStartWlanScanProcThread();
 			this.StartInternetWatchingProc();
 			this.m_pSM.ChangeState(eNM_STATE.eNMTRAY_OP_WAIT);
+			if (CTrayAppObj._CheckAutoSwitch())
+			{
+				this.StartPfAutoSwitch();
+			}
 			return 0;
 		}
 
@@ -113,7 +118,6 @@ namespace Alririo.eNet
 					break;
 
 				case _ENM_MSG.ENM_CMD_GET_WLAN_LIST:
-					this.RefreshWlanCache();
 					this.GetWlanList((_ENET_SCAN_ENTRY*)LPData, nDataSize);
 					break;
 

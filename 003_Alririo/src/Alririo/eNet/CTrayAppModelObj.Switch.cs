@@ -24,6 +24,11 @@ namespace Alririo.eNet
 		/// </summary>
 		public const uint PF_SWITCH_SRC_MENU = 0;
 
+		/// <summary>
+		/// TRAYMODEL_PF_SWITCH_PARAM.nSrc of a switch to the profile the automatic search found.
+		/// </summary>
+		public const uint PF_SWITCH_SRC_AUTO = 1;
+
 		public const string DEFAULT_TIP = "Alririo eNet Management - eNMTray";
 
 		/// <summary>
@@ -279,7 +284,7 @@ namespace Alririo.eNet
 		{
 			this.m_bStopButtonPressed = true;
 			Module1.SetEvent(this.m_hStopEvt);
-			Thread[] threads = new Thread[] { this.m_tPfSwitchProc, this.m_tWlanAssocProc, this.m_tWlanScanProc, this.m_tInternetWatchingProc };
+			Thread[] threads = new Thread[] { this.m_tPfSwitchProc, this.m_tWlanAssocProc, this.m_tWlanScanProc, this.m_tInternetWatchingProc, this.m_tPfAutoSwitchProc };
 			foreach (Thread thread in threads)
 			{
 				if (thread != null && thread.IsAlive)

@@ -19,6 +19,13 @@ namespace Alririo.eNet
         protected bool m_bBlinking;
 
         /// <summary>
+        /// The quality named for each band of GeneralFunction.WlanSignalQuality (_QUALITY0..
+        /// _QUALITY6): the text of band n has id 90 + n; no text has id 91, so band 1 shares the
+        /// name of band 0.
+        /// </summary>
+        protected static readonly _ALRIRIO_SIG_QUALITY[] _QualityOfBand = new _ALRIRIO_SIG_QUALITY[] { _ALRIRIO_SIG_QUALITY.ENET_QUAL_VERY_POOR, _ALRIRIO_SIG_QUALITY.ENET_QUAL_VERY_POOR, _ALRIRIO_SIG_QUALITY.ENET_QUAL_POOR, _ALRIRIO_SIG_QUALITY.ENET_QUAL_OK, _ALRIRIO_SIG_QUALITY.ENET_QUAL_GOOD, _ALRIRIO_SIG_QUALITY.ENET_QUAL_EXCELLENT, _ALRIRIO_SIG_QUALITY.ENET_QUAL_VERY_EXCELLENT };
+
+        /// <summary>
         /// Creates the window (its handle is the target of the menu's notices and of the session
         /// notices, which ReleaseResources unregisters).
         /// </summary>
@@ -68,8 +75,9 @@ namespace Alririo.eNet
         }
 
         /// <summary>
-        /// The model's notices (pMsg is an _ENM_MSG): the icon, tip and balloon to show, and the
-        /// blinking. Returns 0, or -1 for a code this form does not know.
+        /// The model's notices (pMsg is an _ENM_MSG): the icon, tip and balloon to show, the
+        /// blinking, the Internet connection and the signal of the network in use. Returns 0, or -1
+        /// for a code this form does not know.
         /// </summary>
         public override int Dispatch(void* pMsg, void* LPData, int* nDataSize, object WPData)
         {
@@ -122,6 +130,27 @@ namespace Alririo.eNet
                 case _ENM_MSG.ENM_NOTIFY_BLINK_STOP:
                     this.m_bBlinking = false;
                     this.BlinkIconStop();
+                    break;
+
+                case _ENM_MSG.ENM_NOTIFY_INTERNET:
+                    // The tip stays; the icon and the balloon tell the Internet connection.
+                    string[] szInternetBalloon = (string[])WPData;
+                    this.m_bInternetConnected = (TRAY_ICON_STAS)msg->nParam == TRAY_ICON_STAS.eICON_STAS_ON;
+                    fixed (char* szTip = this.m_NotifyIcon.Text, szBalloonMsg = szInternetBalloon[0], szBalloonTitle = szInternetBalloon[1])
+                    fixed (bool* pbInternetConnected = &this.m_bInternetConnected)
+                    {
+                        this.ChangeIcon(TRAY_ICON_STAS.eICON_STAS_NONE, szTip, szBalloonMsg, szBalloonTitle, ToolTipIcon.Info, this.m_bInternetConnected, pbInternetConnected);
+                    }
+                    break;
+
+                case _ENM_MSG.ENM_NOTIFY_WLAN_SIGNAL:
+                    char* szLevel = stackalloc char[32];
+                    char* szQuality = stackalloc char[32];
+                    *szLevel = '\0';
+                    *szQuality = '\0';
+                    this.LoadSigLevelStr(msg->nParam, szLevel, 32);
+                    this.LoadQualLevelStr(_QualityOfBand[*nDataSize], szQuality, 32);
+                    this.ChangeIcon(TRAY_ICON_STAS.eICON_STAS_NONE, "Connected to " + new string((char*)LPData) + "\nSignal: " + new string(szLevel) + "\nQuality: " + new string(szQuality));
                     break;
 
                 default:
