@@ -1,7 +1,9 @@
 using System;
+using System.Collections;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net.NetworkInformation;
 using System.Reflection;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Ipc;
@@ -19,14 +21,21 @@ using ProfileSwitch;
 using Xunit;
 using static ProfileSwitch.ENM_Notify;
 using static TRAY_ICON_STAS;
+using static SEARCH_POLICY;
 
 public unsafe class TrayTests : IDisposable
 {
     private const string KEY_ROOT = "software\\Alririo\\Empowering Technology 2.5";
     private readonly string m_szDir;
-    private readonly object[] m_oldValues = new object[3];
-    private static readonly string[] s_szKeys = { KEY_ROOT + "\\Framework\\Plugins\\eNet", KEY_ROOT + "\\Framework", KEY_ROOT + "\\Log\\eNet" };
-    private static readonly string[] s_szValues = { "InstallPath", "BaseFolder", "Tray" };
+    private readonly object[] m_oldValues = new object[5];
+    private static readonly string[] s_szKeys = { KEY_ROOT + "\\Framework\\Plugins\\eNet", KEY_ROOT + "\\Framework", KEY_ROOT + "\\Log\\eNet", KEY_ROOT + "\\Framework\\Plugins\\eNet", KEY_ROOT + "\\Framework\\Plugins\\eNet" };
+    private static readonly string[] s_szValues = { "InstallPath", "BaseFolder", "Tray", "AutoSwitch", "AutoAssociation" };
+
+    // HKLM InstallPath, BaseFolder, Tray; HKCU AutoSwitch, AutoAssociation.
+    private static RegistryKey Key(int i)
+    {
+        return (i < 3 ? Registry.LocalMachine : Registry.CurrentUser).CreateSubKey(s_szKeys[i]);
+    }
 
     // m_szDir is the install folder (with the language file), the base folder and the stand-ins' folder.
     public TrayTests()
@@ -36,10 +45,10 @@ public unsafe class TrayTests : IDisposable
         Environment.SetEnvironmentVariable("WIN32_STUB_DIR", m_szDir);
         File.WriteAllText(Path.Combine(m_szDir, "wlan_networks"), "Home 80 secured\n");
         File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "eNetLanguage.xml"), Path.Combine(m_szDir, "eNetLanguage.xml"));
-        object[] values = { m_szDir, m_szDir, 1 };
-        for (int i = 0; i < 3; i++)
+        object[] values = { m_szDir, m_szDir, 1, 0, 0 };
+        for (int i = 0; i < 5; i++)
         {
-            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(s_szKeys[i]))
+            using (RegistryKey key = Key(i))
             {
                 m_oldValues[i] = key.GetValue(s_szValues[i]);
                 key.SetValue(s_szValues[i], values[i]);
@@ -49,9 +58,9 @@ public unsafe class TrayTests : IDisposable
 
     public void Dispose()
     {
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < 5; i++)
         {
-            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(s_szKeys[i]))
+            using (RegistryKey key = Key(i))
             {
                 if (m_oldValues[i] != null)
                     key.SetValue(s_szValues[i], m_oldValues[i]);
@@ -78,7 +87,7 @@ public unsafe class TrayTests : IDisposable
     {
         // As Main joins it, with the service proxy pointing at no service (it connects lazily).
         GeneralFunction.GetDebug();
-        CTrayAppModelObj model = new CTrayAppModelObj();
+        Model model = new Model();
         ChannelServices.RegisterChannel(new IpcClientChannel("tray-test-" + Guid.NewGuid().ToString("N"), new BinaryClientFormatterSinkProvider()), false);
         eNetServiceRemotingInterface service = (eNetServiceRemotingInterface)Activator.GetObject(typeof(eNetServiceRemotingInterface), "ipc://eNetTrayTestNoService/eNetServiceRemoting");
         CTrayAppObj tray = new CTrayAppObj("eNMTray", null, model, service);
@@ -87,10 +96,7 @@ public unsafe class TrayTests : IDisposable
         model.SetMainUIHandle(hWnd);
         Assert.Equal(0, tray.Run());
 
-        Thread scan = Field<Thread>(typeof(CTrayAppModelObj), model, "m_tWlanScanProc");
-        Thread internet = Field<Thread>(typeof(CTrayAppModelObj), model, "m_tInternetWatchingProc");
-        Assert.True(scan.IsAlive);
-        Assert.True(internet.IsAlive);
+        Assert.Equal(2, model.Running(0));
         Assert.Equal(eNM_STATE.eNMTRAY_OP_WAIT, model.m_pSM.GetCurrentState());
         Assert.Equal("Idle State", model.m_pSM.GetStateMessage());
         NotifyIcon icon = Field<NotifyIcon>(typeof(eNMTray.Form4TrayIcon), tray, "m_NotifyIcon");
@@ -102,20 +108,15 @@ public unsafe class TrayTests : IDisposable
         Assert.Contains("Start _InternetWatchingProc()", szLog);
         Assert.Single(File.ReadAllLines(Path.Combine(m_szDir, "wts_registrations")));
 
-        // The model tells the form what to show through the dispatcher it was given.
+        // The form knows only the model's notices.
         _ENM_MSG msg;
-        msg.dwMsgCode = _ENM_MSG.ENM_NOTIFY_ICON;
-        msg.nParam = (int)TRAY_ICON_STAS.eICON_STAS_NONE;
-        fixed (char* szTip = "Profile: Office")
-            Assert.Equal(0, model.m_pTargetCmdDispatcherObj.Dispatch(&msg, szTip));
-        Assert.Equal("Profile: Office", icon.Text);
+        msg.nParam = 0;
         msg.dwMsgCode = _ENM_MSG.ENM_CMD_EXIT;
         Assert.Equal(-1, model.m_pTargetCmdDispatcherObj.Dispatch(&msg));
 
         // The menu's Exit notice, sent to the form's own window, stops the model's threads.
         Module1.SendMessageW(hWnd, (uint)WindowMessage.NM_NotifyMessage, (ulong)ENM_N_Exit, 0L);
-        Assert.True(scan.Join(3000));
-        Assert.True(internet.Join(3000));
+        Assert.Equal(0, model.Running(3000));
         Assert.Equal(eNM_STATE.eNMTRAY_OP_EXIT, model.m_pSM.GetCurrentState());
         tray.Dispose();
         model.Dispose();
@@ -148,8 +149,28 @@ public unsafe class TrayTests : IDisposable
         return File.ReadAllText(In(szName));
     }
 
-    // Icons 16 + TRAY_ICON_STAS px wide, the sample profiles and nExtra more; the service in-process as
-    // mono-service starts it; the tray built as Main does.
+    // A model whose LAN adapter can be made to name no adapter, as if its cable were out.
+    private class Model : CTrayAppModelObj
+    {
+        public void Unplug()
+        {
+            m_szLanAdapterName[0] = '-';
+        }
+
+        // How many of the scan and internet watching threads still run after nWait ms.
+        public int Running(int nWait)
+        {
+            return (m_tWlanScanProc.Join(nWait) ? 0 : 1) + (m_tInternetWatchingProc.Join(nWait) ? 0 : 1);
+        }
+
+        public bool Scanned()
+        {
+            return m_pWlanCache != null;
+        }
+    }
+
+    // Icons 16 + TRAY_ICON_STAS px wide, the sample profiles and nExtra more at this machine's default
+    // gateway; the service in-process as mono-service starts it; the tray built as Main does.
     private void RunTray(int nExtra, string szNetworks, Action<CTrayAppObj, CTrayAppModelObj, NotifyIcon> flow)
     {
         string szBin = AppDomain.CurrentDomain.BaseDirectory;
@@ -159,8 +180,14 @@ public unsafe class TrayTests : IDisposable
                 Icon.FromHandle(new Bitmap(16 + i, 16 + i).GetHicon()).Save(fs);
         XmlDocument xml = new XmlDocument();
         xml.Load(Path.Combine(szBin, "eNetProfile.xml"));
+        byte[] gateway = NetworkInterface.GetAllNetworkInterfaces().SelectMany(n => n.GetIPProperties().GatewayAddresses).Select(g => g.Address.GetAddressBytes()).First(a => a.Length == 4);
         for (int i = 3; i < 3 + nExtra; i++)
-            xml.DocumentElement.AppendChild(xml.DocumentElement.LastChild.CloneNode(true))["Name"].InnerText = "P" + i;
+        {
+            XmlNode pf = xml.DocumentElement.AppendChild(xml.DocumentElement.LastChild.CloneNode(true));
+            pf["Name"].InnerText = "P" + i;
+            for (int n = 0; n < 4; n++)
+                pf["LANSetting"]["GatewayIPAddr"]["nField" + n].InnerText = gateway[n].ToString();
+        }
         xml.Save(In("plain.xml"));
         new global::eNet.PfMgrAPI().Encode(In("plain.xml"), m_szDir + "\\eNetProfile.dat");
         File.WriteAllText(In("wlan_networks"), szNetworks);
@@ -168,17 +195,19 @@ public unsafe class TrayTests : IDisposable
             szBin = Path.GetDirectoryName(szBin.TrimEnd('/'));
         Environment.SetEnvironmentVariable("PATH", m_szDir + ":" + Path.Combine(szBin, "stubs/bin") + ":" + Environment.GetEnvironmentVariable("PATH"));
         GeneralFunction.GetDebug();
+        CTrayAppObj._bUserStopFlag = false;
         ServiceBase service = new eNetService.eNetServiceWinService();
         BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
         typeof(ServiceBase).GetMethod("OnStart", flags).Invoke(service, new object[] { new string[0] });
         try
         {
-            CTrayAppModelObj model = new CTrayAppModelObj();
+            CTrayAppModelObj model = new Model();
             CTrayAppObj tray = new CTrayAppObj("eNMTray", null, model, (eNetServiceRemotingInterface)Activator.GetObject(typeof(eNetServiceRemotingInterface), "ipc://eNetService/eNetServiceRemoting"));
             model.SetTargetCmdDispatcher(tray);
             model.SetMainUIHandle((HWND__*)tray.Handle.ToPointer());
             tray.Run();
             tray.InitializeComponent2();
+            Until(((Model)model).Scanned);
             flow(tray, model, Field<NotifyIcon>(typeof(eNMTray.Form4TrayIcon), tray, "m_NotifyIcon"));
             Send(tray, ENM_N_Exit);
             tray.Dispose();
@@ -225,14 +254,14 @@ public unsafe class TrayTests : IDisposable
     }
 
     [Fact]
-    public void Wlan_JoinsTheChosenNetworkAndShowsIt_MoreAndOpenUiGoToWindows()
+    public void Wlan_JoinsTheChosenNetworkShowsItsSignalAndTheScanDropsAGoneOne_IconFollowsTheConnection_MoreAndOpenUiGoToWindows()
     {
         RunTray(0, "Home 80 secured\nCafe 50 open\n", (tray, model, icon) =>
         {
             Send(tray, ENM_N_RightMouse);
             Assert.Equal(new[] { "Home", "Cafe", null, null }, Items(tray, "MenuWlan", 4));
             Send(tray, ENM_N_Wlan2);
-            Until(() => icon.Text == "Connected to Cafe");
+            Until(() => icon.Text == "Connected to Cafe\nSignal: Low\nQuality: OK");
             Assert.Equal("Cafe\n", State("wlan_connected"));
             Assert.Equal(16 + (int)eICON_STAS_CONNECTED, icon.Icon.Width);
             // Out of range since the menu showed it: the icon turns OFF and the balloon says so.
@@ -240,6 +269,15 @@ public unsafe class TrayTests : IDisposable
             Send(tray, ENM_N_Wlan1);
             Until(() => icon.BalloonTipText == "Could not connect to Home.");
             Assert.Equal(16 + (int)eICON_STAS_OFF, icon.Icon.Width);
+            Until(() => { Send(tray, ENM_N_RightMouse); return Items(tray, "MenuWlan", 4)[0] == "Cafe"; });
+            Assert.Equal(new[] { "Cafe", null, null, null }, Items(tray, "MenuWlan", 4));
+
+            // With no LAN, the connection is the network joined: the icon follows it with a balloon.
+            ((Model)model).Unplug();
+            File.WriteAllText(In("wlan_networks"), "Home 80 secured\n");
+            Until(() => icon.BalloonTipText == "Disconnected from the Internet." && icon.Text == CTrayAppModelObj.DEFAULT_TIP && icon.Icon.Width == 16 + (int)eICON_STAS_OFF);
+            File.WriteAllText(In("wlan_networks"), "Cafe 90 open\n");
+            Until(() => icon.BalloonTipText == "Connected to the Internet." && icon.Icon.Width == 16 + (int)eICON_STAS_ON && icon.Text == "Connected to Cafe\nSignal: Excellent\nQuality: Very excellent");
 
             Send(tray, ENM_N_WlanMore);
             Until(() => File.Exists(In("rundll32.log")));
@@ -266,10 +304,39 @@ public unsafe class TrayTests : IDisposable
 
             Send(tray, ENM_N_Disable);
             Assert.Equal(16 + (int)eICON_STAS_DISABLE, icon.Icon.Width);
-            Assert.True(Field<Thread>(typeof(CTrayAppModelObj), model, "m_tWlanScanProc").Join(3000));
-            Assert.True(Field<Thread>(typeof(CTrayAppModelObj), model, "m_tInternetWatchingProc").Join(3000));
+            Assert.Equal(0, ((Model)model).Running(3000));
             Assert.Equal(eNM_STATE.eNMTRAY_OP_STOP, model.m_pSM.GetCurrentState());
             Until(() => File.Exists(In("netsh.log")));
+        });
+    }
+
+    [Fact]
+    public void Auto_AtStartSwitchesToTheFirstProfileAtThisGatewayAndJoinsTheStrongestOpenNetwork_SearchAllFirstOrStopped()
+    {
+        using (RegistryKey key = Key(3))
+        {
+            key.SetValue("AutoSwitch", 1);
+            key.SetValue("AutoAssociation", 1);
+        }
+        RunTray(2, "Home 80 secured\nCafe 50 open\nFree 70 open\nBar 60 open\n", (tray, model, icon) =>
+        {
+            Until(() => File.Exists(In("wlan_connected")) && model.m_szCurrentPfName != null);
+            Assert.Equal("Free\n", State("wlan_connected"));
+            Assert.Equal("P3", new string(model.m_szCurrentPfName));
+            Assert.EndsWith("source=dhcp\n", State("netsh.log"));
+
+            CLocationIdentifier search = Field<CLocationIdentifier>(typeof(CTrayAppModelObj), model, "m_pLocationIdentifier");
+            ArrayList pfs = new ArrayList();
+            Func<SEARCH_POLICY, string> find = policy =>
+            {
+                Module1.WaitForSingleObject(search.StartSearchPf(policy).ToPointer(), 5000);
+                search.GetMatchedPfs(pfs);
+                return string.Join(",", pfs.ToArray());
+            };
+            Assert.Equal("P3,P4", find(POLICY_SEARCH_ALL));
+            Assert.Equal("P3", find(POLICY_SEARCH_SUITABLE));
+            Module1.SetEvent(Field<IntPtr>(typeof(CLocationIdentifier), search, "m_hPfSearchStopEvt").ToPointer());
+            Assert.Equal("", find(POLICY_SEARCH_ALL));
         });
     }
 
