@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using eNet;
-using Microsoft.Win32;
 using Xunit;
 
 public class CMultiLangTests
@@ -9,14 +7,7 @@ public class CMultiLangTests
     [Fact]
     public void GetText_ReturnsTheShippedLanguageFileTexts()
     {
-        const string KEY = "software\\Alririo\\Empowering Technology 2.5\\Framework\\Plugins\\eNet";
-        string szDir = Path.Combine(Path.GetTempPath(), "multilang-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(szDir);
-        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "eNetLanguage.xml"), Path.Combine(szDir, "eNetLanguage.xml"));
-        RegistryKey key = Registry.LocalMachine.CreateSubKey(KEY);
-        object oldPath = key.GetValue("InstallPath");
-        key.SetValue("InstallPath", szDir);
-        try
+        using (new LanguageInstallFolder())
         {
             CMultiLang lang = new CMultiLang();
             Assert.Equal("Good", lang.getText("QUALITY_GOOD"));
@@ -26,15 +17,6 @@ public class CMultiLangTests
                 "QUALITY_VERY_POOR", "QUALITY_POOR", "QUALITY_OK", "QUALITY_EXCELLENT", "QUALITY_VERY_EXCELLENT" })
                 Assert.False(String.IsNullOrEmpty(lang.getText(tag)), tag);
             Assert.Equal(String.Empty, lang.getText("NOT_A_TAG"));
-        }
-        finally
-        {
-            if (oldPath != null)
-                key.SetValue("InstallPath", oldPath);
-            else
-                key.DeleteValue("InstallPath");
-            key.Close();
-            Directory.Delete(szDir, true);
         }
     }
 }

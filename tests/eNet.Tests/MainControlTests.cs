@@ -1,10 +1,8 @@
 using System;
 using System.Drawing;
-using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using eNet;
-using Microsoft.Win32;
 using Xunit;
 
 // Needs an X display (DISPLAY, e.g. Xvfb :99).
@@ -18,14 +16,7 @@ public class MainControlTests
     [Fact]
     public void MainControl_StacksTheThreePagesWithENetInFront()
     {
-        const string KEY = "software\\Alririo\\Empowering Technology 2.5\\Framework\\Plugins\\eNet";
-        string szDir = Path.Combine(Path.GetTempPath(), "maincontrol-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(szDir);
-        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "eNetLanguage.xml"), Path.Combine(szDir, "eNetLanguage.xml"));
-        RegistryKey key = Registry.LocalMachine.CreateSubKey(KEY);
-        object oldPath = key.GetValue("InstallPath");
-        key.SetValue("InstallPath", szDir);
-        try
+        using (new LanguageInstallFolder())
         {
             using (Form form = new Form())
             {
@@ -48,15 +39,6 @@ public class MainControlTests
                 Assert.Same(main.eNet, Field(main.pfMgr, "m_eNetCtrl"));
                 Assert.Equal(main.eNet.Handle, (IntPtr)Field(main.pfMgr, "m_hENet"));
             }
-        }
-        finally
-        {
-            if (oldPath != null)
-                key.SetValue("InstallPath", oldPath);
-            else
-                key.DeleteValue("InstallPath");
-            key.Close();
-            Directory.Delete(szDir, true);
         }
     }
 }
