@@ -1,6 +1,6 @@
 /* Stand-in for Windows' kernel32.dll (not Windows itself): the synchronisation and process calls
    the project imports, done for real on Linux. Events and mutexes are pthread-backed objects in a
-   small handle table (named events are shared inside the process and found again by OpenEventW);
+   small handle table (a named object is shared inside the process: creating it again gives the same object);
    WaitForSingleObject/WaitForMultipleObjects block on them with a timeout in milliseconds;
    OpenProcess/TerminateProcess act on a real process id with kill(2). */
 #include "stub.h"
@@ -107,21 +107,6 @@ static HANDLE create_obj(int type, const WCHAR *lpName, int manual, int signaled
 HANDLE CreateEventW(void *lpEventAttributes, BOOL bManualReset, BOOL bInitialState, const WCHAR *lpName)
 {
     return create_obj(OBJ_EVENT, lpName, bManualReset != 0, bInitialState != 0, 0);
-}
-
-HANDLE OpenEventW(DWORD dwDesiredAccess, BOOL bInheritHandle, const WCHAR *lpName)
-{
-    char name[260];
-    obj *o;
-    HANDLE h = NULL;
-    pthread_once(&g_once, init_cond);
-    w2u(lpName, name, sizeof name);
-    if (!name[0]) return NULL;
-    pthread_mutex_lock(&g_lock);
-    o = find_named(OBJ_EVENT, name);
-    if (o) h = put_handle(o);
-    pthread_mutex_unlock(&g_lock);
-    return h;
 }
 
 static BOOL set_event(HANDLE hEvent, int state)

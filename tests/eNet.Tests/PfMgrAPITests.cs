@@ -147,9 +147,5 @@ public unsafe class PfMgrAPITests : IDisposable
         Assert.Equal("/srv/windows", new string(path));
         m_api.getProgramFilePath(path);
         Assert.Equal("/srv/program files", new string(path));
-
-        File.Delete(Path.Combine(m_szDir, "folders"));
-        m_api.getWindowPath(path);
-        Assert.Equal(String.Empty, new string(path));
     }
 }

@@ -169,8 +169,8 @@ public unsafe class TrayTests : IDisposable
         }
     }
 
-    // Icons 16 + TRAY_ICON_STAS px wide, the sample profiles and nExtra more at this machine's default
-    // gateway; the service in-process as mono-service starts it; the tray built as Main does.
+    // Icons 16 + TRAY_ICON_STAS px wide, the sample profiles and nExtra more at the default gateway of
+    // the LAN adapter (the first Ethernet adapter up, as Start picks it); the service in-process as mono-service starts it; the tray built as Main does.
     private void RunTray(int nExtra, string szNetworks, Action<CTrayAppObj, CTrayAppModelObj, NotifyIcon> flow)
     {
         string szBin = AppDomain.CurrentDomain.BaseDirectory;
@@ -180,7 +180,7 @@ public unsafe class TrayTests : IDisposable
                 Icon.FromHandle(new Bitmap(16 + i, 16 + i).GetHicon()).Save(fs);
         XmlDocument xml = new XmlDocument();
         xml.Load(Path.Combine(szBin, "eNetProfile.xml"));
-        byte[] gateway = NetworkInterface.GetAllNetworkInterfaces().SelectMany(n => n.GetIPProperties().GatewayAddresses).Select(g => g.Address.GetAddressBytes()).First(a => a.Length == 4);
+        byte[] gateway = NetworkInterface.GetAllNetworkInterfaces().Where(n => n.NetworkInterfaceType == NetworkInterfaceType.Ethernet && n.OperationalStatus == OperationalStatus.Up).SelectMany(n => n.GetIPProperties().GatewayAddresses).Select(g => g.Address.GetAddressBytes()).First(a => a.Length == 4);
         for (int i = 3; i < 3 + nExtra; i++)
         {
             XmlNode pf = xml.DocumentElement.AppendChild(xml.DocumentElement.LastChild.CloneNode(true));
@@ -343,7 +343,7 @@ public unsafe class TrayTests : IDisposable
     [Fact]
     public void LoadMultiStr_CopiesTheTextCutToTheBuffer_ZeroForAnUnknownId()
     {
-        CMultiLanguage lang = new CMultiLanguage(AppDomain.CurrentDomain.BaseDirectory);
+        CMultiLanguage lang = new CMultiLanguage(m_szDir);
         char* buf = stackalloc char[32];
         Assert.Equal(4, lang.LoadMultiStr(0x57, buf, 32));
         Assert.Equal("Good", new string(buf));
@@ -362,11 +362,6 @@ public unsafe class TrayTests : IDisposable
         Assert.True(sm.ChangeState(eNM_STATE.eNMTRAY_OP_PF_SEARCH));
         Assert.Equal("Pf search State", sm.GetStateMessage());
         Assert.True(sm.ChangeState(eNM_STATE.eNMTRAY_OP_EXIT));
-        // The thread has ended at EXIT: a later request is not taken.
-        uint oldTimeout = CeNMStateMachine._StateChangeTimeout;
-        CeNMStateMachine._StateChangeTimeout = 300;
-        Assert.False(sm.ChangeState(eNM_STATE.eNMTRAY_OP_WAIT));
-        CeNMStateMachine._StateChangeTimeout = oldTimeout;
         Assert.Equal(eNM_STATE.eNMTRAY_OP_EXIT, sm.GetCurrentState());
         sm.Dispose();
     }

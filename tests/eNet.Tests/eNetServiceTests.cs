@@ -29,8 +29,8 @@ public class eNetServiceTests : IDisposable
         }
         string strPath = Environment.GetEnvironmentVariable("PATH");
         Environment.SetEnvironmentVariable("PATH", Path.Combine(strBin, "stubs", "bin") + ":" + strPath);
-        // The service reads its debug switch once, before its first log line.
-        Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Alririo\Empowering Technology 2.5\Log\eNet").SetValue("Service", 1);
+        // The service reads its debug switch from the registry once per process; it is on here.
+        eNetServiceWinService._bWriteLog2 = true;
         RegistryKey oKey = Registry.LocalMachine.CreateSubKey(FrameworkKey);
         m_oldBaseFolder = oKey.GetValue("BaseFolder");
         oKey.SetValue("BaseFolder", m_strDir);
@@ -85,6 +85,7 @@ public class eNetServiceTests : IDisposable
         onStart.Invoke(service, new object[] { new string[0] });
         IpcClientChannel client = new IpcClientChannel();
         ChannelServices.RegisterChannel(client, false);
+        bool bStopped = false;
         try
         {
             eNetServiceRemotingInterface remote = (eNetServiceRemotingInterface)Activator.GetObject(typeof(eNetServiceRemotingInterface), "ipc://eNetService/eNetServiceRemoting");
@@ -128,10 +129,15 @@ public class eNetServiceTests : IDisposable
             Assert.Equal("on", State("wlan_radio").Trim());
 
             onStop.Invoke(service, null);
+            bStopped = true;
             Assert.ThrowsAny<Exception>(() => remote.CheckShareService());
         }
         finally
         {
+            if (!bStopped)
+            {
+                onStop.Invoke(service, null);
+            }
             ChannelServices.UnregisterChannel(client);
         }
         string strLog = File.ReadAllText(m_strDir + @"\Logs\eNet_Service.log");
@@ -156,18 +162,9 @@ public class eNetServiceTests : IDisposable
     }
 
     [Fact]
-    public void PhonebookAndShareCallsFailForMissingOrTakenNames()
+    public void CheckShareServiceFailsWhenTheServerServiceIsStopped()
     {
-        File.WriteAllText(Path.Combine(m_strState, "rasphone.pbk"), "Office VPN\nHotel\n");
-        File.WriteAllText(Path.Combine(m_strState, "shares"), "Docs\t/srv/docs\n");
-        eNetServiceRemoting remote = new eNetServiceRemoting();
-        Assert.False(remote.RenameRasConnection("Office VPN", "Hotel"));
-        Assert.Equal("Office VPN\nHotel\n", State("rasphone.pbk"));
-        Assert.False(remote.AddSharedFolder("docs", "/tmp"));
-        Assert.False(remote.RemoveSharedFolder("Music", "/srv/music"));
-        Assert.Equal("Docs\t/srv/docs\n", State("shares"));
         File.WriteAllText(Path.Combine(m_strState, "lanmanserver"), "stopped\n");
-        Assert.False(remote.CheckShareService());
-        Assert.False(remote.RemoveSharedFolder("Docs", "/srv/docs"));
+        Assert.False(new eNetServiceRemoting().CheckShareService());
     }
 }

@@ -168,8 +168,6 @@ namespace Alririo.eNet
 			int nWlanCode = 0;
 			_ALRIRIO_SCAN_LIST* pScanList = null;
 			this.m_DiagnosisMux.WaitOne();
-			this.AccessDiagnosisCode(&nLanCode, &nWlanCode, 0);
-			nLanCode = 0;
 			foreach (NetworkInterface adapter in NetworkInterface.GetAllNetworkInterfaces())
 			{
 				if (adapter.Name == new string(this.m_szLanAdapterName) && adapter.OperationalStatus == OperationalStatus.Up && adapter.GetIPProperties().GatewayAddresses.Count > 0)
@@ -177,7 +175,6 @@ namespace Alririo.eNet
 					nLanCode = 999;
 				}
 			}
-			nWlanCode = 0;
 			if (this.m_bWlanInit && this.m_pWlanObj.eNMGetScanList((void**)&pScanList) == _WLAN_RET.WLAN_RET__SUCCESS)
 			{
 				for (uint i = 0; i < pScanList->dwNumberOfItems; i++)

@@ -14,7 +14,7 @@ namespace Alririo.eNet
         /// <summary>
         /// How long ChangeState waits for the machine's thread to take the new state.
         /// </summary>
-        public static uint _StateChangeTimeout = 3000;
+        public const uint _StateChangeTimeout = 3000;
 
         private eNM_STATE m_eRequestedState;
 
