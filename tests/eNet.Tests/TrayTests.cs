@@ -163,6 +163,11 @@ public unsafe class TrayTests : IDisposable
             return (m_tWlanScanProc.Join(nWait) ? 0 : 1) + (m_tInternetWatchingProc.Join(nWait) ? 0 : 1);
         }
 
+        public void LanLinkUp()
+        {
+            OnMediaStatusChanged(CMediaStatusWatcher.CONN_TYPE_LAN, true);
+        }
+
         public bool Scanned()
         {
             return m_pWlanCache != null;
@@ -280,8 +285,7 @@ public unsafe class TrayTests : IDisposable
             Until(() => icon.BalloonTipText == "Connected to the Internet." && icon.Icon.Width == 16 + (int)eICON_STAS_ON && icon.Text == "Connected to Cafe\nSignal: Excellent\nQuality: Very excellent");
 
             Send(tray, ENM_N_WlanMore);
-            Until(() => File.Exists(In("rundll32.log")));
-            Assert.Equal("van.dll,RunVAN\n", State("rundll32.log"));
+            Until(() => File.Exists(In("rundll32.log")) && State("rundll32.log") == "van.dll,RunVAN\n");
             Send(tray, ENM_N_UI);
             Assert.Equal("FindWindow (null)|Alririo Empowering Technology\n", State("user32.log"));
         });
@@ -293,11 +297,14 @@ public unsafe class TrayTests : IDisposable
         RunTray(0, "", (tray, model, icon) =>
         {
             // A netsh that takes a while, as while DHCP answers.
-            File.WriteAllText(In("netsh"), "#!/bin/sh\nsleep 2\n" + Environment.GetEnvironmentVariable("PATH").Split(':')[1] + "/netsh \"$@\"\n");
+            File.WriteAllText(In("netsh"), "#!/bin/sh\nsleep 3\n" + Environment.GetEnvironmentVariable("PATH").Split(':')[1] + "/netsh \"$@\"\n");
             System.Diagnostics.Process.Start("chmod", "+x " + In("netsh")).WaitForExit();
             Send(tray, ENM_N_RightMouse);
             Send(tray, ENM_N_Profile1);
             Until(() => icon.Text == "Switching to profile Office...");
+            // While it runs the icon blinks between connecting_1.ico and connecting_2.ico.
+            Until(() => icon.Icon.Width == 20);
+            Until(() => icon.Icon.Width == 21);
             Send(tray, ENM_N_Stop);
             Until(() => icon.BalloonTipText == "Switching to profile Office was stopped.");
             Assert.True(CTrayAppObj._bUserStopFlag && model.m_szCurrentPfName == null);
@@ -320,10 +327,16 @@ public unsafe class TrayTests : IDisposable
         }
         RunTray(2, "Home 80 secured\nCafe 50 open\nFree 70 open\nBar 60 open\n", (tray, model, icon) =>
         {
-            Until(() => File.Exists(In("wlan_connected")) && model.m_szCurrentPfName != null);
-            Assert.Equal("Free\n", State("wlan_connected"));
+            // The stand-in writes its file in two steps: wait for the whole name.
+            Until(() => File.Exists(In("wlan_connected")) && State("wlan_connected") == "Free\n" && model.m_szCurrentPfName != null);
             Assert.Equal("P3", new string(model.m_szCurrentPfName));
             Assert.EndsWith("source=dhcp\n", State("netsh.log"));
+            // The LAN link coming up searches again and switches back to the profile at this gateway.
+            Send(tray, ENM_N_RightMouse);
+            Send(tray, ENM_N_Profile1);
+            Until(() => icon.BalloonTipText == "Profile Office is now in use.");
+            ((Model)model).LanLinkUp();
+            Until(() => icon.BalloonTipText == "Profile P3 is now in use.");
 
             CLocationIdentifier search = Field<CLocationIdentifier>(typeof(CTrayAppModelObj), model, "m_pLocationIdentifier");
             ArrayList pfs = new ArrayList();
@@ -338,6 +351,32 @@ public unsafe class TrayTests : IDisposable
             Module1.SetEvent(Field<IntPtr>(typeof(CLocationIdentifier), search, "m_hPfSearchStopEvt").ToPointer());
             Assert.Equal("", find(POLICY_SEARCH_ALL));
         });
+    }
+
+    [Fact]
+    public void MessageBox_ShowsTheButtonsItIsAskedForAndReportsWhetherOkWasPressed()
+    {
+        Func<int, int, string, bool> press = (nMode, nLabelMode, szButton) =>
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                Form dlg = Application.OpenForms.OfType<FrmMessage>().FirstOrDefault();
+                if (dlg != null)
+                {
+                    timer.Stop();
+                    Assert.Equal("Caption", dlg.Text);
+                    dlg.Controls.OfType<Button>().Single(b => b.Visible && b.Text == szButton).PerformClick();
+                }
+            };
+            timer.Start();
+            bool bOK = CTrayAppObj._MessageBox(nMode, "Caption", "Message", nLabelMode);
+            timer.Dispose();
+            return bOK;
+        };
+        Assert.True(press(FrmMessage.MODE_OK_CANCEL, FrmMessage.LABEL_YES_NO, "Yes"));
+        Assert.False(press(FrmMessage.MODE_OK_CANCEL, FrmMessage.LABEL_OK_CANCEL, "Cancel"));
+        Assert.True(press(FrmMessage.MODE_OK, FrmMessage.LABEL_OK_CANCEL, "OK"));
     }
 
     [Fact]
