@@ -130,7 +130,11 @@ public class eNetServiceTests : IDisposable
 
             onStop.Invoke(service, null);
             bStopped = true;
-            Assert.ThrowsAny<Exception>(() => remote.CheckShareService());
+            // The channel closes: calls fail (a connection still open may take a moment to drop).
+            Assert.True(System.Threading.SpinWait.SpinUntil(() =>
+            {
+                try { remote.CheckShareService(); return false; } catch (Exception) { return true; }
+            }, 5000));
         }
         finally
         {
