@@ -236,6 +236,9 @@ public unsafe class TrayTests : IDisposable
         RunTray(4, "Home 80 secured\nCafe 50 open\nA 1\nB 1\nC 1\n", (tray, model, icon) =>
         {
             Send(tray, ENM_N_RightMouse);
+            // The first right-click lays out the items it just made: each stands below the one before.
+            ToolStripItem[] menu = Field<ToolStripDropDown>(typeof(eNMTray.Form4TrayIcon), tray, "m_eNMTrayMenu").Items.Cast<ToolStripItem>().Where(item => item.Available).ToArray();
+            Assert.All(menu.Skip(1).Zip(menu, (item, above) => item.Bounds.Top >= above.Bounds.Bottom), Assert.True);
             Assert.Equal(new[] { "Office", "Home", "P3", "P4", "P5" }, Items(tray, "MenuProfile", 5));
             Assert.Equal(new[] { "Home", "Cafe", "A", "B" }, Items(tray, "MenuWlan", 4));
             Func<bool> idle = () => model.m_pSM.GetCurrentState() == eNM_STATE.eNMTRAY_OP_WAIT;

@@ -125,6 +125,8 @@ namespace Alririo.eNet
                 wlanItems[i].Visible = i < nWlanCount;
                 wlanItems[i].Text = (i < nWlanCount) ? new string(this.m_AvailableWlanList[i].szSSID) : "";
             }
+            // Lay the items out before the menu shows: on the first right-click they were only just made.
+            this.m_eNMTrayMenu.PerformLayout();
         }
     }
 }
