@@ -187,6 +187,16 @@ namespace Alririo.Empowering.Windows.Forms
             base.OnPaint(e);
         }
 
+        /// <summary>
+        /// The pointer is over the widget's surface: the close button shows again (the widget hides
+        /// it when an item is picked).
+        /// </summary>
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            this.buttonClose.Visible = true;
+            base.OnMouseMove(e);
+        }
+
         private void buttonClose_Click(object sender, EventArgs e)
         {
             this.Close();
