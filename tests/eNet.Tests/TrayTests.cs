@@ -107,6 +107,11 @@ public unsafe class TrayTests : IDisposable
         Assert.Contains("Start _WlanScanProc()", szLog);
         Assert.Contains("Start _InternetWatchingProc()", szLog);
         Assert.Single(File.ReadAllLines(Path.Combine(m_szDir, "wts_registrations")));
+        // Windows shows the menu before the first mouse-up: its first opening builds the items.
+        ToolStripDropDown menu = Field<ToolStripDropDown>(typeof(eNMTray.Form4TrayIcon), tray, "m_eNMTrayMenu");
+        menu.Show();
+        Assert.Equal(7, menu.Items.Count);
+        menu.Close();
 
         // The form knows only the model's notices.
         _ENM_MSG msg;
@@ -121,6 +126,17 @@ public unsafe class TrayTests : IDisposable
         tray.Dispose();
         model.Dispose();
         Assert.Empty(File.ReadAllLines(Path.Combine(m_szDir, "wts_registrations")));
+
+        // A log line that can't be written (its folder lies under a file) leaves the log to the next writer.
+        File.WriteAllText(In("file"), "");
+        using (RegistryKey key = Key(1))
+            key.SetValue("BaseFolder", In("file") + "/Base");
+        Assert.ThrowsAny<IOException>(() => GeneralFunction.writeLog("lost"));
+        using (RegistryKey key = Key(1))
+            key.SetValue("BaseFolder", m_szDir);
+        Thread writer = new Thread(() => GeneralFunction.writeLog("kept")) { IsBackground = true };
+        writer.Start();
+        Assert.True(writer.Join(3000));
     }
 
     private static void Send(CTrayAppObj tray, ENM_Notify code)
@@ -242,6 +258,8 @@ public unsafe class TrayTests : IDisposable
             Assert.Equal(new[] { "Office", "Home", "P3", "P4", "P5" }, Items(tray, "MenuProfile", 5));
             Assert.Equal(new[] { "Home", "Cafe", "A", "B" }, Items(tray, "MenuWlan", 4));
             Func<bool> idle = () => model.m_pSM.GetCurrentState() == eNM_STATE.eNMTRAY_OP_WAIT;
+            // Another controller's end leaves this model's switches their mutex.
+            new CPfSwitchController(model).Dispose();
             Send(tray, ENM_N_Profile1);
             Until(() => icon.Text == "Profile: Office" && idle());
             Assert.Equal("Profile Office is now in use.", icon.BalloonTipText);

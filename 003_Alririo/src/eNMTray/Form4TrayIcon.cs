@@ -45,7 +45,7 @@ namespace eNMTray
 
         protected bool m_bTipUpdateFlag;
         /// <summary>
-        /// Guards the one-time build of the menu items on the first mouse-up.
+        /// Guards the one-time build of the menu items on the first mouse-up or opening.
         /// </summary>
         bool m_bCreateMenu;
 
@@ -68,6 +68,7 @@ namespace eNMTray
             {
                 // Disposes whatever InitializeComponent had already created before a constructor
                 // failure is passed on.
+                dispose();
                 base.Dispose(true);
                 throw;
             }
@@ -99,6 +100,7 @@ namespace eNMTray
             this.m_NotifyIcon.Text = "Alririo eNet Management - eNMTray";
             this.m_NotifyIcon.Visible = true;
             this.m_NotifyIcon.MouseUp += new MouseEventHandler(this.ntfTray_MouseUp);
+            this.m_eNMTrayMenu.Opening += new CancelEventHandler(this.m_eNMTrayMenu_Opening);
             this.m_NotifyIcon.MouseDoubleClick += new MouseEventHandler(this.ntfTray_MouseDoubleClick);
             // Form4TrayIcon
             this.AutoScaleDimensions = new SizeF(6F, 12F);
@@ -277,8 +279,10 @@ namespace eNMTray
            ToolTipIcon BalloonIcon, uint nTimeout)
         {
             // Icon throws when the path is bad, and no null check is made here, unlike the
-            // two-argument overload.
+            // two-argument overload. The icon it replaces is released.
+            Icon oldIcon = this.m_NotifyIcon.Icon;
             this.m_NotifyIcon.Icon = new Icon(szIconPath);
+            oldIcon.Dispose();
             try
             {
                 this.m_NotifyIcon.Text = strTip;
@@ -308,7 +312,9 @@ namespace eNMTray
         {
             if (null != szIconPath)
             {
+                Icon oldIcon = this.m_NotifyIcon.Icon;
                 this.m_NotifyIcon.Icon = new Icon(szIconPath);
+                oldIcon.Dispose();
             }
 
             try
@@ -390,6 +396,20 @@ namespace eNMTray
         }
 
         /// <summary>
+        /// Windows shows the tray's menu before the mouse-up: the items are built when it first
+        /// opens, and the opening an empty strip would cancel goes on.
+        /// </summary>
+        private void m_eNMTrayMenu_Opening(object sender, CancelEventArgs e)
+        {
+            if (false == m_bCreateMenu)
+            {
+                m_bCreateMenu = true;
+                InitializeComponent2();
+                e.Cancel = false;
+            }
+        }
+
+        /// <summary>
         /// Records the cursor position, builds the menu on first use, and on a right click tells
         /// the window procedure through a synchronous SendMessage.
         /// </summary>
@@ -402,8 +422,8 @@ namespace eNMTray
             if (false == m_bCreateMenu)
             {
                 m_bCreateMenu = true;
-                // Items are built before the menu first opens, so the strip is filled by the time
-                // it is shown.
+                // Where the menu shows only after the mouse-up, the items are built here first;
+                // where it shows before, m_eNMTrayMenu_Opening has built them.
                 InitializeComponent2();
             }
 

@@ -16,14 +16,14 @@ namespace Alririo.eNet
             _ENM_MSG msg;
             msg.dwMsgCode = (uint)param.nMsg;
             msg.nParam = 0;
-            _CtrlMutex.WaitOne();
+            pThis._CtrlMutex.WaitOne();
             pThis.m_nMsg = param.nMsg;
             Module1.ResetEvent(pThis.m_pHost.m_hPfSwitchNextEvt);
             if (pThis.m_pHost.Dispatch(&msg) == 0)
             {
                 Module1.WaitForSingleObject(pThis.m_pHost.m_hPfSwitchNextEvt, 0xFFFFFFFF);
             }
-            _CtrlMutex.ReleaseMutex();
+            pThis._CtrlMutex.ReleaseMutex();
         }
     }
 }

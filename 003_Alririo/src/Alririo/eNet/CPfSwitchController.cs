@@ -10,11 +10,10 @@ namespace Alririo.eNet
     {
         public Thread m_tSwitchCtrlProc;
         /// <summary>
-        /// Static but reassigned by every constructor. Each constructor opens the named OS mutex
-        /// "PfSwitchCtrl", so instances and other processes in the session synchronise on one
-        /// mutex.
+        /// Each instance's own handle of the named OS mutex "PfSwitchCtrl", which its constructor
+        /// opens, so instances and other processes in the session synchronise on one mutex.
         /// </summary>
-        protected static Mutex _CtrlMutex;
+        protected Mutex _CtrlMutex;
         protected CTrayAppModelObj m_pHost;
         protected int m_nMsg;
 
@@ -46,8 +45,7 @@ namespace Alririo.eNet
                 {
                     this.m_tSwitchCtrlProc.Abort();
                 }
-                // Closes the static handle, which may have been opened by a later instance's
-                // constructor.
+                // Closes only this instance's handle; other instances keep theirs.
                 _CtrlMutex.Close();
             }
         }

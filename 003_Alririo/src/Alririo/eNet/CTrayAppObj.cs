@@ -61,7 +61,10 @@ namespace Alririo.eNet
             {
                 return false;
             }
-            return ((key.GetValue("AutoSwitch") != null) && ((int) key.GetValue("AutoSwitch")) == 1);
+            using (key)
+            {
+                return ((key.GetValue("AutoSwitch") != null) && ((int) key.GetValue("AutoSwitch")) == 1);
+            }
         }
 
         /// <summary>
@@ -74,7 +77,10 @@ namespace Alririo.eNet
             {
                 return false;
             }
-            return ((key.GetValue("AutoAssociation") != null) && ((int) key.GetValue("AutoAssociation")) == 1);
+            using (key)
+            {
+                return ((key.GetValue("AutoAssociation") != null) && ((int) key.GetValue("AutoAssociation")) == 1);
+            }
         }
 
         /// <summary>
@@ -82,11 +88,13 @@ namespace Alririo.eNet
         /// </summary>
         public static bool _MessageBox(int nMode, string strCaption, string strMsg, int nLabelMode)
         {
-            FrmMessage message = new FrmMessage();
-            message.SetMode(nLabelMode);
-            message.ShowMessage(nMode, strCaption, strMsg);
-            message.ShowDialog();
-            return message.isOKPressed();
+            using (FrmMessage message = new FrmMessage())
+            {
+                message.SetMode(nLabelMode);
+                message.ShowMessage(nMode, strCaption, strMsg);
+                message.ShowDialog();
+                return message.isOKPressed();
+            }
         }
 
         /// <summary>

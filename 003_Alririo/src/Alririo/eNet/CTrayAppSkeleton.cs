@@ -112,6 +112,7 @@ namespace Alririo.eNet
         {
             if (disposing)
             {
+                this.m_BlinkingIconTimer.Dispose();
                 base.Dispose(true);
                 return;
             }

@@ -27,7 +27,10 @@ namespace Alririo.eNet
                 return null;
             }
 
-            return (String)oKey.GetValue(@"InstallPath");
+            using (oKey)
+            {
+                return (String)oKey.GetValue(@"InstallPath");
+            }
         }
 
         /// <summary>
@@ -41,6 +44,7 @@ namespace Alririo.eNet
             if (null != oKey)
             {
                 szInstallFolder = (String)oKey.GetValue(@"InstallPath");
+                oKey.Close();
             }
 
             if (null != szInstallFolder)
@@ -89,6 +93,10 @@ namespace Alririo.eNet
             {
                 _bWriteLog = false;
             }
+            finally
+            {
+                oKey.Close();
+            }
 
             return;
         }
@@ -105,32 +113,38 @@ namespace Alririo.eNet
         public static void writeLog(string strMsg)
         {
             // The mutex is held across the directory check and all the appends so that lines from
-            // parallel writers do not interleave. An exception before ReleaseMutex leaves it held.
+            // parallel writers do not interleave. The finally releases it when a step throws.
             _LogMutex.WaitOne();
-            DateTime now = DateTime.Now;
-
-            RegistryKey oKey = Registry.LocalMachine.OpenSubKey(@"software\Alririo\Empowering Technology 2.5\Framework");
-            String szLogPath = (String)oKey.GetValue(@"BaseFolder");
-            szLogPath = szLogPath + @"\Logs";
-            if (false == Directory.Exists(szLogPath))
+            try
             {
-                Directory.CreateDirectory(szLogPath);
+                DateTime now = DateTime.Now;
+
+                RegistryKey oKey = Registry.LocalMachine.OpenSubKey(@"software\Alririo\Empowering Technology 2.5\Framework");
+                String szLogPath = (String)oKey.GetValue(@"BaseFolder");
+                oKey.Close();
+                szLogPath = szLogPath + @"\Logs";
+                if (false == Directory.Exists(szLogPath))
+                {
+                    Directory.CreateDirectory(szLogPath);
+                }
+
+                String szLogFile = szLogPath + @"\eNet_Tray(" + Environment.UserName + ").log";
+
+                // Every piece is a separate append, so a line is only whole because of the mutex
+                // above.
+                File.AppendAllText(szLogFile, @"[");
+                File.AppendAllText(szLogFile, now.ToString());
+                File.AppendAllText(szLogFile, @" MS: ");
+                int iMSec = (int)now.Millisecond;
+                File.AppendAllText(szLogFile, iMSec.ToString());
+                File.AppendAllText(szLogFile, @"] ");
+                File.AppendAllText(szLogFile, strMsg);
+                File.AppendAllText(szLogFile, Environment.NewLine);
             }
-
-            String szLogFile = szLogPath + @"\eNet_Tray(" + Environment.UserName + ").log";
-
-            // Every piece is a separate append, so a line is only whole because of the mutex
-            // above.
-            File.AppendAllText(szLogFile, @"[");
-            File.AppendAllText(szLogFile, now.ToString());
-            File.AppendAllText(szLogFile, @" MS: ");
-            int iMSec = (int)now.Millisecond;
-            File.AppendAllText(szLogFile, iMSec.ToString());
-            File.AppendAllText(szLogFile, @"] ");
-            File.AppendAllText(szLogFile, strMsg);
-            File.AppendAllText(szLogFile, Environment.NewLine);
-
-            _LogMutex.ReleaseMutex();
+            finally
+            {
+                _LogMutex.ReleaseMutex();
+            }
         }
 
         /// <summary>
