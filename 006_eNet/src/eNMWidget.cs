@@ -379,6 +379,8 @@ namespace eNet
                 {
                     components.Dispose();
                 }
+                timerIcon.Dispose();
+                dragMutex.Close();
             }
             base.Dispose( disposing );
         }
@@ -1197,6 +1199,19 @@ namespace eNet
                                 this.SelectedIndexChanged(this, new EventArgs());
                             }
                         }
+                    }
+                }
+
+                // The kept item is no longer listed: the index is cleared, as below.
+                if (selectedIndex >= this.lstAP.Count || this.lstAP[selectedIndex] != this.itemSelcted)
+                {
+                    selectedIndex = -1;
+                    this.itemSelcted = null;
+
+                    // fire event!
+                    if (this.SelectedIndexChanged != null)
+                    {
+                        SelectedIndexChanged(this, new EventArgs());
                     }
                 }
             }
