@@ -181,16 +181,19 @@ namespace Wlan
 			if (eventHandle != null)
 			{
 				Module1.CloseHandle((void*)eventHandle);
+				this.m_hAcmScanStopEvt = null;
 			}
 			eventHandle = this.m_hAcmConnectionCompleteEvt;
 			if (eventHandle != null)
 			{
 				Module1.CloseHandle((void*)eventHandle);
+				this.m_hAcmConnectionCompleteEvt = null;
 			}
 			callbackInfo = this.m_pCallbackCompositeInfo;
 			if (callbackInfo != null)
 			{
 				Module1.delete((void*)callbackInfo);
+				this.m_pCallbackCompositeInfo = null;
 			}
 			interfaceList = this.m_pInterfaceList;
 			if (interfaceList != null)
@@ -199,7 +202,7 @@ namespace Wlan
 				this.m_pInterfaceList = null;
 			}
 			// If closing the session fails, the handle is kept, so a later call retries the close.
-			// The earlier steps run again on that retry.
+			// What the earlier steps released is nulled, so that retry does not release it again.
 			if (Module1.WlanCloseHandle((void*)this.m_hClientHandle, (void*)0) != 0u)
 			{
 				return _WLAN_RET.WLAN_RET__ERROR;
@@ -289,6 +292,7 @@ namespace Wlan
 
 		protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
 		{
+			this.Uninit();
 		}
 		/// <summary>
 		/// Standard dispose pattern: finalisation is suppressed after the managed dispose call.
