@@ -104,19 +104,25 @@ namespace eNetService
                 return;
             }
             _WriteLogMutex2.WaitOne();
-            DateTime now = DateTime.Now;
-
-            RegistryKey oKey = Registry.LocalMachine.OpenSubKey(@"software\Alririo\Empowering Technology 2.5\Framework");
-            String szLogPath = (String)oKey.GetValue(@"BaseFolder") + @"\Logs";
-            if (false == Directory.Exists(szLogPath))
+            try
             {
-                Directory.CreateDirectory(szLogPath);
+                DateTime now = DateTime.Now;
+
+                RegistryKey oKey = Registry.LocalMachine.OpenSubKey(@"software\Alririo\Empowering Technology 2.5\Framework");
+                String szLogPath = (String)oKey.GetValue(@"BaseFolder") + @"\Logs";
+                oKey.Close();
+                if (false == Directory.Exists(szLogPath))
+                {
+                    Directory.CreateDirectory(szLogPath);
+                }
+
+                String szLogFile = szLogPath + @"\eNet_Service.log";
+                File.AppendAllText(szLogFile, @"[" + now.ToString() + @" MS: " + now.Millisecond.ToString() + @"] " + strMsg + Environment.NewLine);
             }
-
-            String szLogFile = szLogPath + @"\eNet_Service.log";
-            File.AppendAllText(szLogFile, @"[" + now.ToString() + @" MS: " + now.Millisecond.ToString() + @"] " + strMsg + Environment.NewLine);
-
-            _WriteLogMutex2.ReleaseMutex();
+            finally
+            {
+                _WriteLogMutex2.ReleaseMutex();
+            }
         }
 
         private void InitializeComponent()

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Ipc;
 using System.ServiceProcess;
+using System.Threading;
 using eNetService;
 using eNetServiceInterface;
 using Microsoft.Win32;
@@ -149,6 +150,14 @@ public class eNetServiceTests : IDisposable
         {
             Assert.Contains("] Service: " + strLine, strLog);
         }
+
+        // A log line that can't be written (its folder lies under a file) leaves the log to the next writer.
+        Registry.LocalMachine.CreateSubKey(FrameworkKey).SetValue("BaseFolder", strBat + "/Base");
+        Assert.ThrowsAny<IOException>(() => eNetServiceWinService.WriteLog("lost"));
+        Registry.LocalMachine.CreateSubKey(FrameworkKey).SetValue("BaseFolder", m_strDir);
+        Thread writer = new Thread(() => eNetServiceWinService.WriteLog("kept")) { IsBackground = true };
+        writer.Start();
+        Assert.True(writer.Join(3000));
     }
 
     [Fact]
