@@ -362,9 +362,11 @@ namespace eNet
                 if (length != -1)
                     szFileName = szFileName.Substring(0, length) + ".xml";
                 // CreateText overwrites any existing file at the target path.
-                fp = File.CreateText(szFileName);
-                fp.WriteLine(szProfileXML);
-                fp.Close();
+                using (fp = File.CreateText(szFileName))
+                {
+                    fp.WriteLine(szProfileXML);
+                    fp.Close();
+                }
             }
             catch (Exception ex)
             {
@@ -611,8 +613,10 @@ namespace eNet
             
             try
             {
-                StreamReader inStream = File.OpenText(szInFileName);
-                m_pCryptoObj.EncryptFileW(inStream.ReadToEnd(), szOutFileName);
+                using (StreamReader inStream = File.OpenText(szInFileName))
+                {
+                    m_pCryptoObj.EncryptFileW(inStream.ReadToEnd(), szOutFileName);
+                }
             }
             catch (Exception ex)
             {
@@ -647,13 +651,15 @@ namespace eNet
                 Module1.WaitForSingleObject(hLogAccess, INFINITE);
                 try
                 {
-                    log = File.AppendText(szLogFile);   
-                    log.Write("\r\nLog Entry : ");   
-                    log.WriteLine("{0} {1}:{2}", DateTime.Now.ToLongDateString(), DateTime.Now.ToLongTimeString(), DateTime.Now.Millisecond);
-                    log.WriteLine("  :");
-                    log.WriteLine("  :{0}", msg);
-                    log.WriteLine("-------------------------------");   // Close the writer and underlying file.   
-                    log.Close();
+                    using (log = File.AppendText(szLogFile))
+                    {
+                        log.Write("\r\nLog Entry : ");   
+                        log.WriteLine("{0} {1}:{2}", DateTime.Now.ToLongDateString(), DateTime.Now.ToLongTimeString(), DateTime.Now.Millisecond);
+                        log.WriteLine("  :");
+                        log.WriteLine("  :{0}", msg);
+                        log.WriteLine("-------------------------------");   // Close the writer and underlying file.   
+                        log.Close();
+                    }
                 }
                 finally
                 {
