@@ -110,7 +110,6 @@ namespace eNetService
 
                 RegistryKey oKey = Registry.LocalMachine.OpenSubKey(@"software\Alririo\Empowering Technology 2.5\Framework");
                 String szLogPath = (String)oKey.GetValue(@"BaseFolder") + @"\Logs";
-                oKey.Close();
                 if (false == Directory.Exists(szLogPath))
                 {
                     Directory.CreateDirectory(szLogPath);

@@ -43,7 +43,6 @@ namespace eNet
                 // GetValue returns null when the value name is missing; a value of any other
                 // stored type is turned into text with ToString.
                 object installPath = regPath.GetValue("InstallPath");
-                regPath.Close();
                 if (installPath != null)
                 {
                     szKeyPath = installPath.ToString();

@@ -61,10 +61,7 @@ namespace Alririo.eNet
             {
                 return false;
             }
-            using (key)
-            {
-                return ((key.GetValue("AutoSwitch") != null) && ((int) key.GetValue("AutoSwitch")) == 1);
-            }
+            return ((key.GetValue("AutoSwitch") != null) && ((int) key.GetValue("AutoSwitch")) == 1);
         }
 
         /// <summary>
@@ -77,10 +74,7 @@ namespace Alririo.eNet
             {
                 return false;
             }
-            using (key)
-            {
-                return ((key.GetValue("AutoAssociation") != null) && ((int) key.GetValue("AutoAssociation")) == 1);
-            }
+            return ((key.GetValue("AutoAssociation") != null) && ((int) key.GetValue("AutoAssociation")) == 1);
         }
 
         /// <summary>

@@ -27,10 +27,7 @@ namespace Alririo.eNet
                 return null;
             }
 
-            using (oKey)
-            {
-                return (String)oKey.GetValue(@"InstallPath");
-            }
+            return (String)oKey.GetValue(@"InstallPath");
         }
 
         /// <summary>
@@ -44,7 +41,6 @@ namespace Alririo.eNet
             if (null != oKey)
             {
                 szInstallFolder = (String)oKey.GetValue(@"InstallPath");
-                oKey.Close();
             }
 
             if (null != szInstallFolder)
@@ -93,10 +89,6 @@ namespace Alririo.eNet
             {
                 _bWriteLog = false;
             }
-            finally
-            {
-                oKey.Close();
-            }
 
             return;
         }
@@ -121,7 +113,6 @@ namespace Alririo.eNet
 
                 RegistryKey oKey = Registry.LocalMachine.OpenSubKey(@"software\Alririo\Empowering Technology 2.5\Framework");
                 String szLogPath = (String)oKey.GetValue(@"BaseFolder");
-                oKey.Close();
                 szLogPath = szLogPath + @"\Logs";
                 if (false == Directory.Exists(szLogPath))
                 {
