@@ -720,11 +720,11 @@ namespace eNet
             dragMutex.ReleaseMutex();
 
             //Called eNM
-            IntPtr pointer = FindWindow(null, "Alririo Empowering Technology");
+            IntPtr hMainUI = FindWindow(null, "Alririo Empowering Technology");
 
-            if (pointer != IntPtr.Zero)
+            if (hMainUI != IntPtr.Zero)
             {
-                PostMessage(pointer, WM_ETFLAUNCH, 4000, 0);
+                PostMessage(hMainUI, WM_ETFLAUNCH, 4000, 0);
             }
 
             this.cleanUpDrag(); 
