@@ -1046,15 +1046,15 @@ namespace eNet
         {
             // This writes the field directly rather than going through SelectedIndex, so no range
             // exception is thrown. Any index outside the list, such as -1, clears the display.
-            TransDropDownForm frm = sender as TransDropDownForm;
+            TransDropDownForm dropDown = sender as TransDropDownForm;
 
-            if (frm != null)
+            if (dropDown != null)
             {
                 // if the SelectedIndex is changed, we call parent's rePaint() method
-                if (frm.SelectedIndex >= 0 && frm.SelectedIndex < this.lstAP.Count)
+                if (dropDown.SelectedIndex >= 0 && dropDown.SelectedIndex < this.lstAP.Count)
                 {
                     // Change the picture
-                    selectedIndex = frm.SelectedIndex;
+                    selectedIndex = dropDown.SelectedIndex;
 
                     ItemInTransDropDownForm item = this.lstAP[selectedIndex] as ItemInTransDropDownForm;
                     if (item != null)
