@@ -33,23 +33,23 @@ namespace eNet
 
         public string getInstallPath()
         {
-            string szKeyPath = string.Empty;
+            string szInstallPath = string.Empty;
 
             // OpenSubKey returns null when the key is absent, so the caller gets an empty string
             // instead of an exception.
-            Microsoft.Win32.RegistryKey regPath = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("software\\Alririo\\Empowering Technology 2.5\\Framework\\Plugins\\eNet");
-            if (regPath != null)
+            Microsoft.Win32.RegistryKey regKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("software\\Alririo\\Empowering Technology 2.5\\Framework\\Plugins\\eNet");
+            if (regKey != null)
             {
                 // GetValue returns null when the value name is missing; a value of any other
                 // stored type is turned into text with ToString.
-                object installPath = regPath.GetValue("InstallPath");
+                object installPath = regKey.GetValue("InstallPath");
                 if (installPath != null)
                 {
-                    szKeyPath = installPath.ToString();
+                    szInstallPath = installPath.ToString();
                 }
             }
 
-            return szKeyPath;
+            return szInstallPath;
         }
 
         #region IDisposable
