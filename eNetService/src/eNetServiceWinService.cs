@@ -12,9 +12,9 @@ namespace eNetService
 {
     public partial class eNetServiceWinService : ServiceBase
     {
-        public static bool _bCheckDebug2;
-        public static bool _bWriteLog2;
-        public static Mutex _WriteLogMutex2;
+        public static bool _bCheckDebug;
+        public static bool _bWriteLog;
+        public static Mutex _WriteLogMutex;
 
         public eNetServiceRemoting myRemote;
         protected IpcChannel m_IpcChan;
@@ -22,15 +22,15 @@ namespace eNetService
 
         static eNetServiceWinService()
         {
-            _WriteLogMutex2 = new Mutex(false, "MutexForServiceLogFile");
+            _WriteLogMutex = new Mutex(false, "MutexForServiceLogFile");
             RegistryKey oKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Alririo\Empowering Technology 2.5\Log\eNet");
             try
             {
-                _bWriteLog2 = (0 != (int)oKey.GetValue(@"Service"));
+                _bWriteLog = (0 != (int)oKey.GetValue(@"Service"));
             }
             catch (Exception)
             {
-                _bWriteLog2 = false;
+                _bWriteLog = false;
             }
         }
 
@@ -99,11 +99,11 @@ namespace eNetService
 
         public static void WriteLog(string strMsg)
         {
-            if (false == _bWriteLog2)
+            if (false == _bWriteLog)
             {
                 return;
             }
-            _WriteLogMutex2.WaitOne();
+            _WriteLogMutex.WaitOne();
             try
             {
                 DateTime now = DateTime.Now;
@@ -120,7 +120,7 @@ namespace eNetService
             }
             finally
             {
-                _WriteLogMutex2.ReleaseMutex();
+                _WriteLogMutex.ReleaseMutex();
             }
         }
 

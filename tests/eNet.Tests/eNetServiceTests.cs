@@ -31,7 +31,7 @@ public class eNetServiceTests : IDisposable
         string strPath = Environment.GetEnvironmentVariable("PATH");
         Environment.SetEnvironmentVariable("PATH", Path.Combine(strBin, "stubs", "bin") + ":" + strPath);
         // The service reads its debug switch from the registry once per process; it is on here.
-        eNetServiceWinService._bWriteLog2 = true;
+        eNetServiceWinService._bWriteLog = true;
         RegistryKey oKey = Registry.LocalMachine.CreateSubKey(FrameworkKey);
         m_oldBaseFolder = oKey.GetValue("BaseFolder");
         oKey.SetValue("BaseFolder", m_strDir);
