@@ -15,5 +15,5 @@ public class eNetMacObject
         // Six bytes, the length of an Ethernet hardware address.
         ByteArrayMac = new byte[6];
     }
-    }
+}
 }
