@@ -50,12 +50,12 @@ namespace Alririo.eNet
         }
 
         /// <summary>
-        /// If any step throws, flag stays false and the finally disposes the base form before the
-        /// exception propagates.
+        /// If any step throws, bConstructed stays false and the finally disposes the base form
+        /// before the exception propagates.
         /// </summary>
         public CTrayAppSkeleton(string szCaption, HINSTANCE__* hAppInstance, CTrayAppModel pModel, eNetServiceRemotingInterface pServiceObj)
         {
-            bool flag = false;
+            bool bConstructed = false;
             try
             {
                 string installPath = GeneralFunction.GetInstallPath();
@@ -78,11 +78,11 @@ namespace Alririo.eNet
                 // BlinkIcon starts it.
                 this.SetBlinkingTimer(this);
                 this.m_strBlinkIconTip = "Connecting...From skeleton";
-                flag = true;
+                bConstructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!bConstructed)
                 {
                     base.Dispose(true);
                 }
@@ -119,7 +119,7 @@ namespace Alririo.eNet
             base.Dispose(false);
         }
 
-        protected virtual void ChangeIcon(TRAY_ICON_STAS eIconState, char* szTip, char* szBalloonMsg, char* szBalloonTitle, ToolTipIcon BalloonIcon, bool bInternetConnected, bool* m_bInternetConnected)
+        protected virtual void ChangeIcon(TRAY_ICON_STAS eIconState, char* szTip, char* szBalloonMsg, char* szBalloonTitle, ToolTipIcon BalloonIcon, bool bInternetConnected, bool* pbInternetConnected)
         {
             // Connected picks the ON icon with an info balloon; otherwise the OFF icon with an
             // error balloon.
@@ -137,12 +137,12 @@ namespace Alririo.eNet
         {
             // No NONE check here, unlike the string overload; the state must index a valid status
             // icon.
-            string str = this.m_szStatusIconPaths[(int) eIconState];
+            string szIconPath = this.m_szStatusIconPaths[(int) eIconState];
             // Each char pointer must be null-terminated. A null pointer yields an empty string.
-            string str2 = new string(szTip);
+            string strTip = new string(szTip);
             string balloonTip = new string(szBalloonMsg);
-            string text = new string(szBalloonTitle);
-            this.ChangeIcon(str, str2, balloonTip, text, BalloonIcon, nTimeout);
+            string balloonTitle = new string(szBalloonTitle);
+            this.ChangeIcon(szIconPath, strTip, balloonTip, balloonTitle, BalloonIcon, nTimeout);
         }
 
         protected virtual void ChangeIcon(TRAY_ICON_STAS eIconState, char* szTip, char* szBalloonMsg, char* szBalloonTitle, ToolTipIcon BalloonIcon)
@@ -175,10 +175,10 @@ namespace Alririo.eNet
 
         protected virtual void ChangeIcon(char* szTip)
         {
-            string str = new string(szTip);
+            string strTip = new string(szTip);
             // The tip is kept so later blink ticks reuse it.
-            this.m_strBlinkIconTip = str;
-            base.ChangeIcon(str);
+            this.m_strBlinkIconTip = strTip;
+            base.ChangeIcon(strTip);
         }
 
         protected virtual int HandleCustomMsg(uint msg, ulong wParam, long lParam, void* lParam2)
@@ -223,10 +223,9 @@ namespace Alririo.eNet
 
         public virtual int Run()
         {
-            CTrayAppModel pModel = this.m_pModel;
             // A model whose Start returns nonzero makes Run return -3. With no model, Run returns
             // 0.
-            if ((pModel != null) && (pModel.Start(this.m_hMainWnd) != 0))
+            if ((this.m_pModel != null) && (this.m_pModel.Start(this.m_hMainWnd) != 0))
             {
                 return -3;
             }
