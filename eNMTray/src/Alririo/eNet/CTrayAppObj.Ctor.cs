@@ -37,7 +37,7 @@ namespace Alririo.eNet
             this.m_pWlanObj = new WlanMgr();
             this.m_pMultiLangObj = new CMultiLanguage(this.m_strAppRoot);
             this.m_DispatchCmdMutex = new Mutex();
-            this.m_HandleCumMsgMutex = new Mutex();
+            this.m_HandleCustomMsgMutex = new Mutex();
             this.m_hMainWnd = (HWND__*)this.Handle.ToPointer();
             // The model applies the profiles through the same service.
             _ENM_MSG msg;

@@ -26,7 +26,7 @@ namespace Alririo.eNet
         protected static Mutex m_CheckInternetMutex;
         protected bool m_bInternetConnected;
         protected Mutex m_DispatchCmdMutex;
-        protected Mutex m_HandleCumMsgMutex;
+        protected Mutex m_HandleCustomMsgMutex;
         protected HWND__* m_hMainUI;
         protected HWND__* m_hPlugIn;
         protected _ENET_SCAN_ENTRY* m_AvailableWlanList;
