@@ -109,26 +109,22 @@ namespace Alririo.eNet
             {
                 GeneralFunction.writeLog("WTSUnRegisterSessionNotification() failed!!!!!!!!!!!!!!!!!!!1");
             }
-            CMultiLanguage pMultiLangObj = this.m_pMultiLangObj;
-            if (pMultiLangObj != null)
+            if (this.m_pMultiLangObj != null)
             {
-                pMultiLangObj.Dispose();
+                this.m_pMultiLangObj.Dispose();
             }
-            IDisposable pWlanObj = this.m_pWlanObj;
-            if (pWlanObj != null)
+            if (this.m_pWlanObj != null)
             {
-                pWlanObj.Dispose();
+                this.m_pWlanObj.Dispose();
             }
-            _ENET_SCAN_ENTRY* sPtr = this.m_AvailableWlanList;
-            _EMSG_BODY_SWITCH_PF_PARAM* ptr2 = this.m_AvailablePfList;
             // Each buffer is freed only if it was allocated.
-            if (ptr2 != null)
+            if (this.m_AvailablePfList != null)
             {
-                Module1.DeleteBuffer(ptr2);
+                Module1.DeleteBuffer(this.m_AvailablePfList);
             }
-            if (sPtr != null)
+            if (this.m_AvailableWlanList != null)
             {
-                Module1.DeleteBuffer(sPtr);
+                Module1.DeleteBuffer(this.m_AvailableWlanList);
             }
         }
 
@@ -187,7 +183,6 @@ namespace Alririo.eNet
         /// </summary>
         protected int LoadSigLevelStr(int nSignalLevel, char* wszMultiString, int nSize)
         {
-            int num = 0;
             switch (nSignalLevel)
             {
                 case 0:
@@ -206,15 +201,13 @@ namespace Alririo.eNet
                     return this.m_pMultiLangObj.LoadMultiStr(0x58, wszMultiString, (uint) nSize);
 
                 case 5:
-                    num = this.m_pMultiLangObj.LoadMultiStr(0x59, wszMultiString, (uint) nSize);
-                    break;
+                    return this.m_pMultiLangObj.LoadMultiStr(0x59, wszMultiString, (uint) nSize);
             }
-            return num;
+            return 0;
         }
 
         protected int LoadQualLevelStr(_ALRIRIO_SIG_QUALITY quality, char* wszMultiString, int nSize)
         {
-            int num = 0;
             // Quality IDs are 90, then 92 through 0x60 (96). An unlisted quality returns 0.
             switch (quality)
             {
@@ -234,10 +227,9 @@ namespace Alririo.eNet
                     return this.m_pMultiLangObj.LoadMultiStr(0x5f, wszMultiString, (uint) nSize);
 
                 case _ALRIRIO_SIG_QUALITY.ENET_QUAL_VERY_EXCELLENT:
-                    num = this.m_pMultiLangObj.LoadMultiStr(0x60, wszMultiString, (uint) nSize);
-                    break;
+                    return this.m_pMultiLangObj.LoadMultiStr(0x60, wszMultiString, (uint) nSize);
             }
-            return num;
+            return 0;
         }
     }
 }
