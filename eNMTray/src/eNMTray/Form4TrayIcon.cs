@@ -68,13 +68,13 @@ namespace eNMTray
             {
                 // Disposes whatever InitializeComponent had already created before a constructor
                 // failure is passed on.
-                dispose();
+                DisposeComponents();
                 base.Dispose(true);
                 throw;
             }
         }
 
-        private void dispose()
+        private void DisposeComponents()
         {
             if (components != null)
             {
@@ -382,7 +382,7 @@ namespace eNMTray
             {
                 try
                 {
-                    dispose();
+                    DisposeComponents();
                 }
                 finally
                 {
