@@ -227,7 +227,7 @@ public unsafe class TrayTests : IDisposable
             model.SetTargetCmdDispatcher(tray);
             model.SetMainUIHandle((HWND__*)tray.Handle.ToPointer());
             tray.Run();
-            tray.InitializeComponent2();
+            tray.InitializeMenuItems();
             Until(((Model)model).Scanned);
             flow(tray, model, Field<NotifyIcon>(typeof(eNMTray.Form4TrayIcon), tray, "m_NotifyIcon"));
             Send(tray, ENM_N_Exit);

@@ -84,7 +84,7 @@ namespace eNMTray
 
         /// <summary>
         /// Creates only the icon and an empty context menu. The items are built later by
-        /// InitializeComponent2.
+        /// InitializeMenuItems.
         /// </summary>
         public void InitializeComponent()
         {
@@ -126,7 +126,7 @@ namespace eNMTray
         /// Builds the menu items and adds them to the context menu. It must run only once, because
         /// a second call would add a duplicate set of items.
         /// </summary>
-        public void InitializeComponent2()
+        public void InitializeMenuItems()
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(Form4TrayIcon));
             
@@ -404,7 +404,7 @@ namespace eNMTray
             if (false == m_bCreateMenu)
             {
                 m_bCreateMenu = true;
-                InitializeComponent2();
+                InitializeMenuItems();
                 e.Cancel = false;
             }
         }
@@ -424,7 +424,7 @@ namespace eNMTray
                 m_bCreateMenu = true;
                 // Where the menu shows only after the mouse-up, the items are built here first;
                 // where it shows before, m_eNMTrayMenu_Opening has built them.
-                InitializeComponent2();
+                InitializeMenuItems();
             }
 
             if (e.Button == MouseButtons.Right)
