@@ -415,9 +415,7 @@ namespace eNMTray
         /// </summary>
         private void ntfTray_MouseUp(object sender, MouseEventArgs e)
         {
-            Point mousepos = Control.MousePosition;
-            Point p = this.PointToClient(mousepos);
-            m_MousePointPos = p;
+            m_MousePointPos = this.PointToClient(Control.MousePosition);
 
             if (false == m_bCreateMenu)
             {
