@@ -42,12 +42,12 @@ namespace Wlan
 			void* clientHandle = null;
 			_WLAN_INTERFACE_INFO_LIST* interfaceList = null;
 			// Client version 2 is the Native Wifi API of Windows Vista and later.
-			if (Module1.WlanOpenHandle(2u, (void*)0, &negotiatedVersion, &clientHandle) != 0u)
+			if (Module1.WlanOpenHandle(2u, null, &negotiatedVersion, &clientHandle) != 0u)
 			{
 				return _WLAN_RET.WLAN_RET__ERROR;
 			}
 			this.m_hClientHandle = clientHandle;
-			if (Module1.WlanEnumInterfaces(clientHandle, (void*)0, &interfaceList) != 0u)
+			if (Module1.WlanEnumInterfaces(clientHandle, null, &interfaceList) != 0u)
 			{
 				return _WLAN_RET.WLAN_RET__ERROR;
 			}
@@ -63,7 +63,7 @@ namespace Wlan
 		private unsafe _GUID* GetCurrentInterfaceGuid()
 		{
 			_WLAN_INTERFACE_INFO_LIST* interfaceList = this.m_pInterfaceList;
-			if (this.m_hClientHandle == (void*)null || interfaceList == null || this.m_iCurrentInterfaceIndex >= *(int*)interfaceList)
+			if (this.m_hClientHandle == null || interfaceList == null || this.m_iCurrentInterfaceIndex >= *(int*)interfaceList)
 			{
 				return null;
 			}
@@ -84,7 +84,7 @@ namespace Wlan
 			{
 				return _WLAN_RET.WLAN_RET__ERROR;
 			}
-			if (Module1.WlanGetAvailableNetworkList(this.m_hClientHandle, interfaceGuid, 0u, (void*)0, &networkList) != 0u)
+			if (Module1.WlanGetAvailableNetworkList(this.m_hClientHandle, interfaceGuid, 0u, null, &networkList) != 0u)
 			{
 				return _WLAN_RET.WLAN_RET__ERROR;
 			}
@@ -118,7 +118,7 @@ namespace Wlan
 				// WLAN_AVAILABLE_NETWORK_CONNECTED = 1
 				entry->bConnected = *(int*)(network + 620) & 1;
 			}
-			Module1.WlanFreeMemory((void*)networkList);
+			Module1.WlanFreeMemory(networkList);
 			*dwpScanList = block;
 			return _WLAN_RET.WLAN_RET__SUCCESS;
 		}
@@ -146,7 +146,7 @@ namespace Wlan
 				*(int*)p = 0;
 				*(char**)(p + 8) = profileName;
 				*(int*)(p + 32) = 1;
-				if (Module1.WlanConnect(this.m_hClientHandle, interfaceGuid, &parameters, (void*)0) != 0u)
+				if (Module1.WlanConnect(this.m_hClientHandle, interfaceGuid, &parameters, null) != 0u)
 				{
 					return _WLAN_RET.WLAN_RET__ERROR;
 				}
@@ -167,47 +167,40 @@ namespace Wlan
 		/// </summary>
 		public unsafe _WLAN_RET Uninit()
 		{
-			_WLAN_INTERFACE_INFO_LIST* interfaceList;
-			_ENET_CALLBACK_COMPOSITE_INFO* callbackInfo;
-			void* eventHandle;
 			// A null session handle marks the object as never initialised or already shut down, so
 			// calling this twice is harmless.
-			if (this.m_hClientHandle == (void*)null)
+			if (this.m_hClientHandle == null)
 			{
 				return _WLAN_RET.WLAN_RET__SUCCESS;
 			}
 
-			eventHandle = this.m_hAcmScanStopEvt;
-			if (eventHandle != null)
+			if (this.m_hAcmScanStopEvt != null)
 			{
-				Module1.CloseHandle((void*)eventHandle);
+				Module1.CloseHandle(this.m_hAcmScanStopEvt);
 				this.m_hAcmScanStopEvt = null;
 			}
-			eventHandle = this.m_hAcmConnectionCompleteEvt;
-			if (eventHandle != null)
+			if (this.m_hAcmConnectionCompleteEvt != null)
 			{
-				Module1.CloseHandle((void*)eventHandle);
+				Module1.CloseHandle(this.m_hAcmConnectionCompleteEvt);
 				this.m_hAcmConnectionCompleteEvt = null;
 			}
-			callbackInfo = this.m_pCallbackCompositeInfo;
-			if (callbackInfo != null)
+			if (this.m_pCallbackCompositeInfo != null)
 			{
-				Module1.delete((void*)callbackInfo);
+				Module1.delete(this.m_pCallbackCompositeInfo);
 				this.m_pCallbackCompositeInfo = null;
 			}
-			interfaceList = this.m_pInterfaceList;
-			if (interfaceList != null)
+			if (this.m_pInterfaceList != null)
 			{
-				Module1.WlanFreeMemory((void*)interfaceList);
+				Module1.WlanFreeMemory(this.m_pInterfaceList);
 				this.m_pInterfaceList = null;
 			}
 			// If closing the session fails, the handle is kept, so a later call retries the close.
 			// What the earlier steps released is nulled, so that retry does not release it again.
-			if (Module1.WlanCloseHandle((void*)this.m_hClientHandle, (void*)0) != 0u)
+			if (Module1.WlanCloseHandle(this.m_hClientHandle, null) != 0u)
 			{
 				return _WLAN_RET.WLAN_RET__ERROR;
 			}
-			this.m_hClientHandle = (void*)null;
+			this.m_hClientHandle = null;
 			return _WLAN_RET.WLAN_RET__SUCCESS;
 		}
 
@@ -218,8 +211,7 @@ namespace Wlan
 		public unsafe int GetInterfaceCount()
 		{
 			int result = -1;
-			_WLAN_INTERFACE_INFO_LIST* interfaceList = m_pInterfaceList;
-			if (interfaceList != (void*)null)
+			if (this.m_pInterfaceList != null)
 			{
 				// The first 4 bytes of a WLAN_INTERFACE_INFO_LIST hold the item count
 				// (dwNumberOfItems).
@@ -234,7 +226,7 @@ namespace Wlan
 		/// </summary>
 		public unsafe void FreeInterfaceCapability(void* dwCapability)
 		{
-			if (dwCapability != (void*)null)
+			if (dwCapability != null)
 			{
 				ulong capability = (ulong)(*(long*)dwCapability);
 				if (capability != 0ul)
@@ -251,7 +243,7 @@ namespace Wlan
 		/// </summary>
 		public unsafe void FreeConnectionAttributes(void* dwConnectionAttributes)
 		{
-			if (dwConnectionAttributes != (void*)null)
+			if (dwConnectionAttributes != null)
 			{
 				ulong attributes = (ulong)(*(long*)dwConnectionAttributes);
 				if (attributes != 0ul)
