@@ -12,7 +12,7 @@ namespace eNet
     [StructLayout(LayoutKind.Sequential, Size = 16), DebugInfoInPDB, MiscellaneousBits(0x40), NativeCppClass]
     internal struct CCrc32Dynamic
     {
-        private long eg;
+        private long m_reserved;
     }
 }
 
@@ -25,6 +25,6 @@ namespace eNet
     [StructLayout(LayoutKind.Sequential, Size = 32268), DebugInfoInPDB, MiscellaneousBits(0x41), NativeCppClass, UnsafeValueType]
     internal struct ALRIRIO_ENM_PROFILE
     {
-        private int es;
+        private int m_reserved;
     }
 }
