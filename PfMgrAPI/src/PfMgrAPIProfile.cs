@@ -8,13 +8,13 @@ namespace eNet
         /// <summary>
         /// Appends a Profile for pProfile under /ALRIRIO_ENM_PROFILES. The profile block starts
         /// with the profile name as a null-terminated UTF-16 string; the new Profile is the
-        /// default profile of szProfile carrying that name.
+        /// default profile of szTemplateDatabase carrying that name.
         /// </summary>
         private void insertProfile(XmlDocument xmlDoc, ALRIRIO_ENM_PROFILE* pProfile)
         {
             XmlDocument templateDoc = new XmlDocument();
             templateDoc.XmlResolver = null;
-            templateDoc.LoadXml(szProfile);
+            templateDoc.LoadXml(szTemplateDatabase);
             XmlNode profileNode = templateDoc.SelectSingleNode("/ALRIRIO_ENM_PROFILES/Profile");
             profileNode.SelectSingleNode("Name").InnerText = new String((Char*)pProfile);
             xmlDoc.SelectSingleNode("/ALRIRIO_ENM_PROFILES").AppendChild(xmlDoc.ImportNode(profileNode, true));
