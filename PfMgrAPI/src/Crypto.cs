@@ -9,7 +9,7 @@ namespace eNet
     /// with a fixed key stream, and the result is written as one line of Base64 (ASCII). The key
     /// stream is the byte at bits 16-23 of each step of the 32-bit linear congruential generator
     /// x = x * 1103515245 + 12345, starting from KEY_SEED. Decode reverses the three steps, so
-    /// EncryptFileW followed by Decode gives back the same text.
+    /// EncryptFile followed by Decode gives back the same text.
     /// </summary>
     class Crypto
     {
@@ -28,7 +28,7 @@ namespace eNet
         /// <summary>
         /// Encodes text and writes it over fileName.
         /// </summary>
-        public void EncryptFileW(string text, string fileName)
+        public void EncryptFile(string text, string fileName)
         {
             byte[] dataBuffer = Encoding.UTF8.GetBytes(text);
             applyKeyStream(dataBuffer);

@@ -200,7 +200,7 @@ namespace eNet
                     xmlDoc.Save(sw);
                     // The document is serialized to a string and encrypted back over the same
                     // database file.
-                    m_pCryptoObj.EncryptFileW(sw.ToString(), szFileName);
+                    m_pCryptoObj.EncryptFile(sw.ToString(), szFileName);
                     err = 0;
                 }
                 catch (Exception ex)
@@ -268,7 +268,7 @@ namespace eNet
                     insertProfile(xmlDoc, (ALRIRIO_ENM_PROFILE*)pProfile);
                     StringWriter sw = new StringWriter();
                     xmlDoc.Save(sw);
-                    m_pCryptoObj.EncryptFileW(sw.ToString(), szFileName);
+                    m_pCryptoObj.EncryptFile(sw.ToString(), szFileName);
                     err = 0;
                 }
                 catch (Exception ex)
@@ -320,7 +320,7 @@ namespace eNet
                                 profileElem.ParentNode.RemoveChild(profileElem);
                                 StringWriter sw = new StringWriter();
                                 xmlDoc.Save(sw);
-                                m_pCryptoObj.EncryptFileW(sw.ToString(), szFileName);
+                                m_pCryptoObj.EncryptFile(sw.ToString(), szFileName);
                                 return 0;
                             }
                         }
@@ -579,7 +579,7 @@ namespace eNet
                         navProfile.AppendChild(xmlAPSetting.ReadOuterXml());
                         sw = new StringWriter();
                         profileXmlDoc.Save(sw);
-                        m_pCryptoObj.EncryptFileW(sw.ToString(), szFileName);
+                        m_pCryptoObj.EncryptFile(sw.ToString(), szFileName);
                     }
                 }
                 catch(Exception ex)
@@ -615,7 +615,7 @@ namespace eNet
             {
                 using (StreamReader inStream = File.OpenText(szInFileName))
                 {
-                    m_pCryptoObj.EncryptFileW(inStream.ReadToEnd(), szOutFileName);
+                    m_pCryptoObj.EncryptFile(inStream.ReadToEnd(), szOutFileName);
                 }
             }
             catch (Exception ex)
