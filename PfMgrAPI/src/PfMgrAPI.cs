@@ -485,7 +485,6 @@ namespace eNet
         {
             FileStream fs = null;
             BinaryReader br = null;
-            UInt32 readCheckSum;
             int err;
 
             if (File.Exists(new String(fileName)) && checkSum != null)
@@ -500,8 +499,7 @@ namespace eNet
                     br = new BinaryReader(fs);
                     // BinaryReader reads little-endian, matching the BinaryWriter in
                     // WriteCheckSum, so the cast round-trips the same value.
-                    readCheckSum = (UInt32)br.ReadInt32();
-                    *checkSum = readCheckSum;
+                    *checkSum = (UInt32)br.ReadInt32();
                 }
                 catch (Exception ex)
                 {
@@ -545,7 +543,6 @@ namespace eNet
         {
             XmlReader xmlAPSetting = null; // to parse xml string of wifi's setting.
             XmlDocument profileXmlDoc;
-            Exception excpt;
             StringWriter sw;
             String szFileName;
             int err;
@@ -556,7 +553,6 @@ namespace eNet
             navProfiles = null;
             navProfile = null;
             sw = null;
-            excpt = null;
             if(szProfileXML != String.Empty && fileName != null)
             {
                 err = 0;
@@ -584,9 +580,8 @@ namespace eNet
                 }
                 catch(Exception ex)
                 {
-                    excpt = ex;
-                    writelog(excpt.Message);
-                    writelog(excpt.StackTrace);
+                    writelog(ex.Message);
+                    writelog(ex.StackTrace);
                     err = 0x7E0;
                 }
                 finally
