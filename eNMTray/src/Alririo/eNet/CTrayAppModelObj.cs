@@ -154,113 +154,78 @@ namespace Alririo.eNet
 		/// </summary>
 		private unsafe void ReleaseResources()
 		{
-			WlanMgr wlanMgr;
-			ALRIRIO_ENM_PROFILE* m_pCurPf;
-			ALRIRIO_ENM_PROFILE* m_pPf2Switch;
-			_ALRIRIO_SCAN_LIST* m_pWlanCache;
-			void* m_hInternetWatchingProcThreadExitEvt;
-			void* m_hWlanScanProcThreadExitEvt;
-			void* m_hExitEvt;
-			void* m_hStopEvt;
-			void* m_hPfSwitchContinueEvt;
-			void* m_hPfSwitchNextEvt;
-			char* m_szPfRespoFile;
-			char* m_szLanAdapterGUID;
-			char* m_szWlanAdapterGUID;
-			char* m_szWlanAdapterName;
-			char* m_szLanAdapterName;
-			char* m_szLogonUser;
-			char* m_szCurrentPfName;
-			char* m_szLogonUserRespoPath = this.m_szLogonUserRespoPath;	
 			if (m_szLogonUserRespoPath != null)
 			{
-				Module1.apb((void*)m_szLogonUserRespoPath);
+				Module1.apb(m_szLogonUserRespoPath);
 			}
-			m_szCurrentPfName = this.m_szCurrentPfName;
 			if (m_szCurrentPfName != null)
 			{
-				Module1.apb((void*)m_szCurrentPfName);
+				Module1.apb(m_szCurrentPfName);
 			}
-			m_szLogonUser = this.m_szLogonUser;
 			if (m_szLogonUser != null)
 			{
-				Module1.apb((void*)m_szLogonUser);
+				Module1.apb(m_szLogonUser);
 			}
-			m_szLanAdapterName = this.m_szLanAdapterName;
 			if (m_szLanAdapterName != null)
 			{
-				Module1.apb((void*)m_szLanAdapterName);
+				Module1.apb(m_szLanAdapterName);
 			}
-			m_szWlanAdapterName = this.m_szWlanAdapterName;
 			if (m_szWlanAdapterName != null)
 			{
-				Module1.apb((void*)m_szWlanAdapterName);
+				Module1.apb(m_szWlanAdapterName);
 			}
-			m_szWlanAdapterGUID = this.m_szWlanAdapterGUID;
 			if (m_szWlanAdapterGUID != null)
 			{
-				Module1.apb((void*)m_szWlanAdapterGUID);
+				Module1.apb(m_szWlanAdapterGUID);
 			}
-			m_szLanAdapterGUID = this.m_szLanAdapterGUID;
 			if (m_szLanAdapterGUID != null)
 			{
-				Module1.apb((void*)m_szLanAdapterGUID);
+				Module1.apb(m_szLanAdapterGUID);
 			}
-			m_szPfRespoFile = this.m_szPfRespoFile;
 			if (m_szPfRespoFile != null)
 			{
-				Module1.apb((void*)m_szPfRespoFile);
+				Module1.apb(m_szPfRespoFile);
 			}
-			m_hPfSwitchNextEvt = this.m_hPfSwitchNextEvt;
 			if (m_hPfSwitchNextEvt != null)
 			{
 				Module1.CloseHandle(m_hPfSwitchNextEvt);
 			}
-			m_hPfSwitchContinueEvt = this.m_hPfSwitchContinueEvt;
 			if (m_hPfSwitchContinueEvt != null)
 			{
 				Module1.CloseHandle(m_hPfSwitchContinueEvt);
 			}
-			m_hStopEvt = this.m_hStopEvt;
 			if (m_hStopEvt != null)
 			{
 				Module1.CloseHandle(m_hStopEvt);
 			}
-			m_hExitEvt = this.m_hExitEvt;
 			if (m_hExitEvt != null)
 			{
 				Module1.CloseHandle(m_hExitEvt);
 			}
-			m_hWlanScanProcThreadExitEvt = this.m_hWlanScanProcThreadExitEvt;
 			if (m_hWlanScanProcThreadExitEvt != null)
 			{
 				Module1.CloseHandle(m_hWlanScanProcThreadExitEvt);
 			}
-			m_hInternetWatchingProcThreadExitEvt = this.m_hInternetWatchingProcThreadExitEvt;
 			if (m_hInternetWatchingProcThreadExitEvt != null)
 			{
 				Module1.CloseHandle(m_hInternetWatchingProcThreadExitEvt);
 			}
-			m_pWlanCache = this.m_pWlanCache;
 			if (m_pWlanCache != null)
 			{
-				Module1.apb((void*)m_pWlanCache);
+				Module1.apb(m_pWlanCache);
 			}
-			m_pCurPf = this.m_pCurPf;
 			if (m_pCurPf != null)
 			{
-				Module1.delete((void*)m_pCurPf);
+				Module1.delete(m_pCurPf);
 			}
-			m_pPf2Switch = this.m_pPf2Switch;
 			if (m_pPf2Switch != null)
 			{
-				Module1.delete((void*)m_pPf2Switch);
+				Module1.delete(m_pPf2Switch);
 				this.m_pPf2Switch = null;
 			}
-			wlanMgr = this.m_pWlanObj;
-			if (wlanMgr != null)
+			if (m_pWlanObj != null)
 			{
-				wlanMgr.Uninit();
+				m_pWlanObj.Uninit();
 			}
 		}
 
