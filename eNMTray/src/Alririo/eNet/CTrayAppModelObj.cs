@@ -237,21 +237,20 @@ namespace Alririo.eNet
 		public static bool _IsValidErrCode(int nErrCode)
 		{
 			bool bValid;
-			int num = nErrCode;
 			// The unsigned compare tests a range in one step. For nErrCode 105 the difference is
 			// 4, which is within 0..6. For nErrCode 50 it is -51, which wraps to a huge uint and
 			// fails.
-			if ((uint)(num - 101) <= 6u)
+			if ((uint)(nErrCode - 101) <= 6u)
 			{
 				bValid = true;
 			}
-			else if ((uint)(num - 201) <= 17u)
+			else if ((uint)(nErrCode - 201) <= 17u)
 			{
 				bValid = true;
 			}
-			else if (num != 250 && num != 251)
+			else if (nErrCode != 250 && nErrCode != 251)
 			{
-				bValid = (uint)(num - 301) <= 3u ? true : num == 999;
+				bValid = (uint)(nErrCode - 301) <= 3u ? true : nErrCode == 999;
 			}
 			else
 			{
@@ -324,8 +323,7 @@ namespace Alririo.eNet
 			// Nothing starts when wireless is not initialised or no wireless interface is present.
 			if (this.m_bWlanInit && !this.m_bZeroWlanInterface)
 			{
-				Thread thread = this.m_tWlanScanProc;
-				if (thread != null && thread.IsAlive)
+				if (this.m_tWlanScanProc != null && this.m_tWlanScanProc.IsAlive)
 				{
 					// Ask the running thread to exit, then poll every 200 ms for up to five tries
 					// (about one second) before aborting it.
@@ -353,9 +351,8 @@ namespace Alririo.eNet
 					GeneralFunction.writeLog("Start _WlanScanProc()");
 				}
 				// The new thread receives this instance as its start argument.
-				Thread item = new Thread(new ParameterizedThreadStart(_WlanScanProc));
-				this.m_tWlanScanProc = item;
-				item.Start(this);
+				this.m_tWlanScanProc = new Thread(new ParameterizedThreadStart(_WlanScanProc));
+				this.m_tWlanScanProc.Start(this);
 			}
 			return;
 		}
@@ -363,10 +360,9 @@ namespace Alririo.eNet
 		public override unsafe void StartInternetWatchingProc()
 		{
 			int nRetry;
-			Thread thread = this.m_tInternetWatchingProc;
 			// This uses the same signal, wait and abort sequence as the scan thread, but has no
 			// wireless precondition.
-			if (thread != null && thread.IsAlive)
+			if (this.m_tInternetWatchingProc != null && this.m_tInternetWatchingProc.IsAlive)
 			{
 				Module1.SetEvent(this.m_hInternetWatchingProcThreadExitEvt);
 				nRetry = 0;
@@ -391,9 +387,8 @@ namespace Alririo.eNet
 			{
 				GeneralFunction.writeLog("Start _InternetWatchingProc()");
 			}
-			Thread item = new Thread(new ParameterizedThreadStart(_InternetWatchingProc));
-			this.m_tInternetWatchingProc = item;
-			item.Start(this);
+			this.m_tInternetWatchingProc = new Thread(new ParameterizedThreadStart(_InternetWatchingProc));
+			this.m_tInternetWatchingProc.Start(this);
 			return;
 		}
 
