@@ -17,10 +17,6 @@ namespace Alririo.eNet
         protected CTrayAppModelObj m_pHost;
         protected int m_nMsg;
 
-        static CPfSwitchController()
-        {
-        }
-
         public CPfSwitchController(CTrayAppModelObj pHost)
         {
             this.m_tSwitchCtrlProc = null;
@@ -40,8 +36,7 @@ namespace Alririo.eNet
             {
                 // Only the most recently started switch thread is tracked, so only that one is
                 // aborted. Abort raises ThreadAbortException inside it.
-                Thread mTSwitchCtrlProc = this.m_tSwitchCtrlProc;
-                if ((mTSwitchCtrlProc != null) && mTSwitchCtrlProc.IsAlive)
+                if (this.m_tSwitchCtrlProc != null && this.m_tSwitchCtrlProc.IsAlive)
                 {
                     this.m_tSwitchCtrlProc.Abort();
                 }
@@ -56,12 +51,11 @@ namespace Alririo.eNet
         /// </summary>
         public void PfSwitchCtrl(int nMsg)
         {
-            PROFILE_SWITCH_CTRL_PARAM proFILE_SWITCH_CTRL_PARAM = new PROFILE_SWITCH_CTRL_PARAM();
-            proFILE_SWITCH_CTRL_PARAM.pInstance = this;
-            proFILE_SWITCH_CTRL_PARAM.nMsg = nMsg;
-            ParameterizedThreadStart start = new ParameterizedThreadStart(Alririo.eNet.CPfSwitchController._SwitchCtrl);
-            this.m_tSwitchCtrlProc = new Thread(start);
-            this.m_tSwitchCtrlProc.Start(proFILE_SWITCH_CTRL_PARAM);
+            PROFILE_SWITCH_CTRL_PARAM param = new PROFILE_SWITCH_CTRL_PARAM();
+            param.pInstance = this;
+            param.nMsg = nMsg;
+            this.m_tSwitchCtrlProc = new Thread(new ParameterizedThreadStart(_SwitchCtrl));
+            this.m_tSwitchCtrlProc.Start(param);
         }
     }
 }

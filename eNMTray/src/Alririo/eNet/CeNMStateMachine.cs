@@ -58,9 +58,9 @@ namespace Alririo.eNet
         public eNM_STATE GetCurrentState()
         {
             m_ChangingStateMutex.WaitOne();
-            eNM_STATE eNM_STATE = this.m_state;
+            eNM_STATE eState = this.m_state;
             m_ChangingStateMutex.ReleaseMutex();
-            return eNM_STATE;
+            return eState;
         }
 
         /// <summary>
@@ -160,8 +160,7 @@ namespace Alririo.eNet
         /// </summary>
         public void Start()
         {
-            ParameterizedThreadStart start = new ParameterizedThreadStart(this._runStateMachine);
-            this.m_SMThread = new Thread(start);
+            this.m_SMThread = new Thread(new ParameterizedThreadStart(this._runStateMachine));
             this.m_SMThread.Start(this);
         }
     }
