@@ -61,7 +61,7 @@ namespace Alririo.eNet
         public abstract void StartCMediaStatus();
         public abstract void StartInternetWatchingProc();
         public abstract void StopInternetWatchingProc();
-        public abstract int Start(HWND__* m_hWnd);
+        public abstract int Start(HWND__* hWnd);
         public abstract void Stop();
         public abstract void StopWlanScanProcThreadWithoutCheck();
         public abstract void SuspendCMediaStatus();

@@ -21,9 +21,9 @@ namespace Alririo.eNet
 		/// watchers and the WLAN scan and internet watching threads; with AutoSwitch, the automatic
 		/// switch. Returns 0.
 		/// </summary>
-		public override unsafe int Start(HWND__* m_hWnd)
+		public override unsafe int Start(HWND__* hWnd)
 		{
-			this.m_hMainWnd = m_hWnd;
+			this.m_hMainWnd = hWnd;
 			// The exit event and the two thread exit events are manual-reset, so every waiter sees
 			// them; the others are taken by one wait.
 			this.m_hExitEvt = Module1.CreateEventW(null, 1, 0, null);
