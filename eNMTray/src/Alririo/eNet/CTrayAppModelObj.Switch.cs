@@ -81,7 +81,7 @@ namespace Alririo.eNet
 			this.m_WlanCacheMux.ReleaseMutex();
 			if (pOldList != null)
 			{
-				Module1.apb((void*)pOldList);
+				Module1.apb(pOldList);
 			}
 		}
 
@@ -199,19 +199,19 @@ namespace Alririo.eNet
 			{
 				if (pThis.m_szCurrentPfName != null)
 				{
-					Module1.apb((void*)pThis.m_szCurrentPfName);
+					Module1.apb(pThis.m_szCurrentPfName);
 				}
 				pThis.m_szCurrentPfName = (char*)Marshal.StringToHGlobalUni(strPfName);
 				if (pThis.m_pCurPf != null)
 				{
-					Module1.delete((void*)pThis.m_pCurPf);
+					Module1.delete(pThis.m_pCurPf);
 				}
 				pThis.m_pCurPf = param.pPf2Switch;
 				pThis._NotifyTray(_ENM_MSG.ENM_NOTIFY_ICON, TRAY_ICON_STAS.eICON_STAS_ON, "Profile: " + strPfName, "Profile " + strPfName + " is now in use.", "Profile Switch", ToolTipIcon.Info);
 			}
 			else
 			{
-				Module1.delete((void*)param.pPf2Switch);
+				Module1.delete(param.pPf2Switch);
 				string strTip = (pThis.m_szCurrentPfName != null) ? "Profile: " + new string(pThis.m_szCurrentPfName) : DEFAULT_TIP;
 				if (pThis.m_bStopButtonPressed)
 				{
@@ -271,7 +271,7 @@ namespace Alririo.eNet
 			{
 				GeneralFunction.writeLog("_WlanAssocProc(" + strSSID + ") connected: " + bConnected);
 			}
-			Module1.delete((void*)param.szSSID);
+			Module1.delete(param.szSSID);
 			CeNMStateMachine._Flag_eNMTRAY_STATE_WIRELESS_ASSOCIATION = false;
 			pThis.m_pSM.ChangeState(eNM_STATE.eNMTRAY_OP_WAIT);
 		}

@@ -126,7 +126,7 @@ namespace Alririo.eNet
                 File.AppendAllText(szLogFile, @"[");
                 File.AppendAllText(szLogFile, now.ToString());
                 File.AppendAllText(szLogFile, @" MS: ");
-                int iMSec = (int)now.Millisecond;
+                int iMSec = now.Millisecond;
                 File.AppendAllText(szLogFile, iMSec.ToString());
                 File.AppendAllText(szLogFile, @"] ");
                 File.AppendAllText(szLogFile, strMsg);
