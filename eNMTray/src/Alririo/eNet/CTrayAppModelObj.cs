@@ -263,7 +263,6 @@ namespace Alririo.eNet
 		{
 			// This only signals the exit event and does not wait for any thread to finish.
 			Module1.SetEvent(this.m_hExitEvt);
-			return;
 		}
 
 		public override unsafe int Dispatch(void* pMsg, void* LPData, int* nDataSize)
@@ -285,19 +284,16 @@ namespace Alririo.eNet
 		public virtual unsafe void DoRxMsg(_ENM_MSG* msg)
 		{
 			this.Dispatch(msg);
-			return;
 		}
 
 		public unsafe void SetIPCmmObj(CeNMIPCmm* pIPCmmObj)
 		{
 			this.m_pIPCmmObj = pIPCmmObj;
-			return;
 		}
 
 		public void SetInternetConnection([MarshalAs(UnmanagedType.U1)] bool bInternetConnected)
 		{
 			this.m_bInternetConnected = bInternetConnected;
-			return;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -314,7 +310,6 @@ namespace Alririo.eNet
 			}
 			// Signals the scan thread without checking that it exists and without waiting for it.
 			Module1.SetEvent(this.m_hWlanScanProcThreadExitEvt);
-			return;
 		}
 
 		public override unsafe void CheckAndStartWlanScanProcThread()
@@ -354,7 +349,6 @@ namespace Alririo.eNet
 				this.m_tWlanScanProc = new Thread(new ParameterizedThreadStart(_WlanScanProc));
 				this.m_tWlanScanProc.Start(this);
 			}
-			return;
 		}
 
 		public override unsafe void StartInternetWatchingProc()
@@ -389,7 +383,6 @@ namespace Alririo.eNet
 			}
 			this.m_tInternetWatchingProc = new Thread(new ParameterizedThreadStart(_InternetWatchingProc));
 			this.m_tInternetWatchingProc.Start(this);
-			return;
 		}
 
 		public override unsafe void StopInternetWatchingProc()
@@ -399,7 +392,6 @@ namespace Alririo.eNet
 				GeneralFunction.writeLog("InternetWatchingProc is stopping");
 			}
 			Module1.SetEvent(this.m_hInternetWatchingProcThreadExitEvt);
-			return;
 		}
 
 		/// <summary>
@@ -431,7 +423,6 @@ namespace Alririo.eNet
 			{
 				GeneralFunction.writeLog("Suspend WlanStatusWatcherObj Error");
 			}
-			return;
 		}
 
 		/// <summary>
@@ -461,7 +452,6 @@ namespace Alririo.eNet
 			{
 				GeneralFunction.writeLog("Resume WlanStatusWatcherObj Error");
 			}
-			return;
 		}
 
 		/// <summary>
@@ -484,19 +474,16 @@ namespace Alririo.eNet
 				this.m_nWlanDiagnosisErrCode = *nWlanCode;
 			}
 			this.m_DiagnosisCodeAccessMux.ReleaseMutex();
-			return;
 		}
 
 		protected void DiagnoseConn()
 		{
 			this.DiagnoseConn(0, 0);
-			return;
 		}
 
 		protected void DiagnoseConn(int nPolicy)
 		{
 			this.DiagnoseConn(nPolicy, 0);
-			return;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -529,7 +516,6 @@ namespace Alririo.eNet
 			}
 			// On the finalizer path none of the native members are released.
 			base.Dispose(false);
-			return;
 		}
 	}
 }
