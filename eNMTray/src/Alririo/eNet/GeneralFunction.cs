@@ -167,19 +167,19 @@ namespace Alririo.eNet
         /// Maps signal strength in dBm to LEVEL0-LEVEL5. For example, -70 gives LEVEL3 and -57 up
         /// to 0 gives LEVEL5. Positive values give LEVEL0.
         /// </summary>
-        public static ALRIRIO_SIG_LEVEL WlanSignalLevel(int uSignalLevel)
+        public static ALRIRIO_SIG_LEVEL WlanSignalLevel(int lRssi)
         {
-            if (uSignalLevel <= -90)
+            if (lRssi <= -90)
                 return ALRIRIO_SIG_LEVEL._LEVEL0;
-            if (uSignalLevel >= -89 && uSignalLevel <= -81)
+            if (lRssi >= -89 && lRssi <= -81)
                 return ALRIRIO_SIG_LEVEL._LEVEL1;
-            if (uSignalLevel >= -80 && uSignalLevel <= -74)
+            if (lRssi >= -80 && lRssi <= -74)
                 return ALRIRIO_SIG_LEVEL._LEVEL2;
-            if (uSignalLevel >= -73 && uSignalLevel <= -68)
+            if (lRssi >= -73 && lRssi <= -68)
                 return ALRIRIO_SIG_LEVEL._LEVEL3;
-            if (uSignalLevel >= -67 && uSignalLevel <= -58)
+            if (lRssi >= -67 && lRssi <= -58)
                 return ALRIRIO_SIG_LEVEL._LEVEL4;
-            return (uSignalLevel >= -57 && uSignalLevel <= 0) ? ALRIRIO_SIG_LEVEL._LEVEL5 : ALRIRIO_SIG_LEVEL._LEVEL0;
+            return (lRssi >= -57 && lRssi <= 0) ? ALRIRIO_SIG_LEVEL._LEVEL5 : ALRIRIO_SIG_LEVEL._LEVEL0;
         }
     }
 }
